@@ -1,0 +1,7 @@
+namespace sessioninterfaces
+{
+    public interface IControlable
+    {
+        object Controller { get; set; }
+    }
+}
