@@ -6,6 +6,7 @@ using System.DirectoryServices.ActiveDirectory;
 using System.Net;
 using System.Net.NetworkInformation;
 using sessioninterfaces;
+using ComputerCollectionTypes = sessioninterfaces.ComputerCollectionTypes;
 
 internal static class ComputerDiscovery
 {

@@ -4,12 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using sessioninterfaces.SharedObjectType;
 
-internal sealed class ComputerPickerDialog : Form
+internal class ComputerPickerDialog : Form
 {
    readonly sessioninterfaces.SharedObjectType.ISharedObjectType m_sot;
    private IContainer components;
    private System.Windows.Forms.Label label1;
-   private System.Windows.Forms.TextBox textBox1;
+   protected System.Windows.Forms.TextBox textBox1;
    private System.Windows.Forms.Button btnOk;
    private System.Windows.Forms.Button btnCancel;
    private System.Windows.Forms.Button btnBrowse;

@@ -1,4 +1,4 @@
-using sessioninterfaces.ComputerCollectionTypes.NetAppFileServerSource;
+using static sessioninterfaces.ComputerCollectionTypes.NetAppFileServerSource;
 
 /// <summary>
 /// Represents the NetAppConnectionType element.
@@ -8,12 +8,14 @@ internal sealed class ServerSourceOption
    ConnectionType conn;
    string display;
 
+   public ServerSourceOption(ConnectionType conn, string display) { this.conn = conn; this.display = display; }
+
    /// <summary>
    /// Represents actual API connection type value.
    /// </summary>
-   public ConnectionType Value { get { return this.conn; } set { this.conn = value; } }
+   public ConnectionType Id { get { return this.conn; } set { this.conn = value; } }
    /// <summary>
    /// Represents the display value.
    /// </summary>
-   public string Display { get { return this.display; } set { this.display = value; } }
+   public string ConnectionTypeName { get { return this.display; } set { this.display = value; } }
 }

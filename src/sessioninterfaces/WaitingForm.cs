@@ -13,6 +13,11 @@ namespace sessioninterfaces
         private TextBox textBoxDescription;
         private bool altF4Pressed;
 
+        public WaitingForm()
+        {
+            InitializeComponent();
+        }
+
 
         protected override void Dispose(bool disposing)
         {

@@ -36,6 +36,18 @@ namespace sessioninterfaces.ComputerCollectionTypes
 
         private TimeSpan timeout;
 
+        public ADContainerSource()
+        {
+            excludeContainers = new List<string>();
+        }
+
+        public ADContainerSource(string canonicalName, ComputerType computerType)
+            : this()
+        {
+            this.canonicalName = canonicalName;
+            this.computerType = computerType;
+        }
+
         public string CanonicalName
         {
             get { return canonicalName; }
@@ -207,7 +219,7 @@ namespace sessioninterfaces.ComputerCollectionTypes
             return canonicalNameFromName.Equals(name, StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool ShouldExcludeFromDiscovery(SearchResult result, HashSet<string> containers)
+        private static bool ShouldExcludeFromDiscovery(SearchResult result, System.Collections.Generic.HashSet<string> containers)
         {
             bool exclude = false;
             if ((containers.Count > 0) && (result.Properties.Contains(canonicalNameAttr)))
@@ -240,9 +252,9 @@ namespace sessioninterfaces.ComputerCollectionTypes
             return canonicalName;
         }
 
-        private static HashSet<string> TrailingForwardSlash(IEnumerable<string> canonicalNames)
+        private static System.Collections.Generic.HashSet<string> TrailingForwardSlash(IEnumerable<string> canonicalNames)
         {
-            HashSet<string> containers = new HashSet<string>();
+            System.Collections.Generic.HashSet<string> containers = new System.Collections.Generic.HashSet<string>();
             foreach (var canonicalName in canonicalNames)
             {
                 containers.Add(TrailingForwardSlash(canonicalName));
@@ -270,7 +282,7 @@ namespace sessioninterfaces.ComputerCollectionTypes
                     using (SearchResultCollection result = searcher.FindAll())
                     {
                         // fill hashset for containers to exclude
-                        HashSet<string> containersToExclude = TrailingForwardSlash(ExcludeContainers);
+                        System.Collections.Generic.HashSet<string> containersToExclude = TrailingForwardSlash(ExcludeContainers);
                         foreach (SearchResult s in result)
                         {
                             if (ShouldExcludeFromDiscovery(s, containersToExclude))

@@ -7,6 +7,16 @@ namespace sessioninterfaces.ComputerCollectionTypes
     [Serializable]
     public partial class ADDomainSource : ADSource
     {
+        public ADDomainSource()
+        {
+        }
+
+        public ADDomainSource(string name, ComputerType type)
+        {
+            Name = name;
+            ComputerType = type;
+        }
+
         public override string ToStringEx()
         {
             var flagString = ComputerTypeHelper.GetString(ComputerType);

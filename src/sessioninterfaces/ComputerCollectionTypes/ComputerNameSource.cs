@@ -8,6 +8,15 @@ namespace sessioninterfaces.ComputerCollectionTypes
     {
         static char[] InvalidComputerNameChars = new[] { '`', '~', '!', '@', '#', '$', '^', '&', '*', '(', ')', '=', '+', '[', ']', '{', '}', '\\', '|', ';', ':', '\'', '"', ',', '<', '>', '/', '?' };
         static string _hint = (ResourceAssets.Text08());
+        public ComputerNameSource()
+        {
+        }
+
+        public ComputerNameSource(string name)
+            : base(name)
+        {
+        }
+
         #region Overrides of SharedObjectSource
 
         public override bool Validate(out string str)

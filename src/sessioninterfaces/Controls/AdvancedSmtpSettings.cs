@@ -29,6 +29,11 @@ namespace sessioninterfaces.Controls
 		private System.Windows.Forms.CheckBox cbCredRequired;
 		private System.Windows.Forms.Label lbl;
 		private HLine line;
+
+		public AdvancedSmtpSettings()
+		{
+			InitializeComponent();
+		}
     
 		/// <summary> 
 		/// Clean up any resources being used.

@@ -5,7 +5,7 @@ using sessioninterfaces.ComputerCollectionTypes;
 
 namespace sessioninterfaces.DiscoveryControls
 {
-    public class ComputersFromADForm : System.Windows.Forms.Form
+    public partial class ComputersFromADForm : System.Windows.Forms.Form
     {
         /// <summary>
         /// Required designer variable.

@@ -21,6 +21,13 @@ namespace sessioninterfaces.DiscoveryControls
         private Label m_LabelInstructions;
         private string m_SiteName;
 
+        public SelectSiteForm()
+        {
+            InitializeComponent();
+            AddImages();
+            AddDomainAndSites();
+        }
+
         protected override void Dispose(Boolean disposing)
         {
             if (disposing)

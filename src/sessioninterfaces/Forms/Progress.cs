@@ -7,6 +7,11 @@ namespace sessioninterfaces.Forms
         private System.Windows.Forms.ProgressBar uiProgressBar;
         private System.Windows.Forms.Button uiCancelButton;
 
+        public Progress()
+        {
+            this.InitializeComponent();
+        }
+
         public System.Windows.Forms.ProgressBarStyle Style
         {
             get { return this.uiProgressBar.Style; }

@@ -7,7 +7,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
     {
         public static DatabaseOperator GetDatabaseOperator(string provider,string connectionString, IDatabaseTimeout dbTimeout)
         {
-            return new DatabaseOperator(provider, connectionString, dbTimeout.OperationTimeout);
+            return new DatabaseOperator(provider, connectionString) { OperationTimeout = dbTimeout.OperationTimeout };
         }
 
         public static SQLBulkCopyManager GetBulkCopyManager(SqlConnection connection, IDatabaseTimeout dbTimeout)

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using sessioninterfaces.ComputerCollectionTypes;
+
+namespace sessioninterfaces.DiscoveryControls
+{
+    public partial class ComputersFromADForm
+    {
+        public ComputersFromADForm(List<DiscoverySharedObject> sharedObjects)
+        {
+            InitializeComponent();
+            InitializeSources(sharedObjects);
+        }
+    }
+}

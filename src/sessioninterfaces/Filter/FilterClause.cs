@@ -1,0 +1,10 @@
+namespace sessioninterfaces.Filter
+{
+    public enum FilterClause
+    {
+        Equals,
+        IsNotEqualTo,
+        Greater,
+        Less
+    }
+}

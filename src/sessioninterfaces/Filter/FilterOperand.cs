@@ -1,0 +1,8 @@
+namespace sessioninterfaces.Filter
+{
+    public enum FilterOperand
+    {
+        And,
+        Or
+    }
+}

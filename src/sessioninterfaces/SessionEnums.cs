@@ -1,0 +1,18 @@
+namespace sessioninterfaces
+{
+    public enum eSessionProvider
+    {
+    }
+
+    public enum SessionStatus
+    {
+    }
+
+    public enum ProviderParameterStyle
+    {
+    }
+
+    public enum SessionReportRunnerStatus
+    {
+    }
+}
