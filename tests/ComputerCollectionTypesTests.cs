@@ -55,5 +55,34 @@ namespace sessioninterfaces.Tests
             Assert.IsFalse(new WindowsFileShareSource("fs1\\docs").Validate());
             Assert.IsTrue(new ComputerNameSource("ws01").Validate());
         }
+
+        // Read from XML, Type picks a default platform by ID and Name makes that platform's source.
+        [Test]
+        public void SharedObjectReadFromXmlGetsPlatformAndSource()
+        {
+            string[] types = { "Computer", "FileShare", "SQLServer" };
+            System.Type[] sources = { typeof(ComputerNameSource), typeof(WindowsFileShareSource), typeof(SQLInstanceSource) };
+            for (int i = 0; i < types.Length; i++)
+            {
+                DiscoverySharedObject loaded = XmlUtility.XmlStr2Obj<DiscoverySharedObject>(
+                    "<DiscoverySharedObject><Name>srv01</Name><Type>" + types[i] + "</Type></DiscoverySharedObject>");
+                Assert.AreEqual(4 + i, loaded.Platform.ID);
+                Assert.AreEqual(sources[i], loaded.Source.GetType());
+                Assert.AreEqual(loaded, loaded.Clone());
+            }
+        }
+
+        [Test]
+        public void ContainerCloneKeepsExcludedContainers()
+        {
+            ADContainerSource container = new ADContainerSource("corp.local/Servers", ComputerType.MemberServers);
+            container.ExcludeContainers.Add("corp.local/Servers/Old");
+            ADContainerSource clone = (ADContainerSource)container.Clone();
+
+            Assert.AreEqual(container, clone);
+            Assert.AreEqual(container.GetHashCode(), clone.GetHashCode());
+            clone.ExcludeContainers.Add("corp.local/Servers/New");
+            Assert.AreEqual(1, container.ExcludeContainers.Count);
+        }
     }
 }

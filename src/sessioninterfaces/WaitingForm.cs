@@ -101,6 +101,7 @@ namespace sessioninterfaces
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Change Reporter|Session Viewer";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnClosingForm);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnForm_Closing);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(delegate(object sender, KeyEventArgs args) 
             { 
                 if (args.Alt && 

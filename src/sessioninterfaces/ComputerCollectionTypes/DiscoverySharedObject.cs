@@ -91,6 +91,10 @@ namespace sessioninterfaces.ComputerCollectionTypes
             set { _source = value; }
         }
 
+        private DiscoverySharedObject()
+        {
+        }
+
         public DiscoverySharedObject(Platform platform, SharedObjectSource source)
         {
             _platform = platform;
