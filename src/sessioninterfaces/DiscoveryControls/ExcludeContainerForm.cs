@@ -27,6 +27,10 @@ namespace sessioninterfaces.DiscoveryControls {
 		
 		private Label label1;
 		
+		public ExcludeContainerForm() {
+			this.InitializeComponent();
+		}
+		
 		public EllaVanLib.HashSet<string> ExcludeContainers {
 			get {
 				EllaVanLib.HashSet<string> containers = CreateSet(null);

@@ -25,7 +25,6 @@ namespace sessioninterfaces.DiscoveryControls
         {
             InitializeComponent();
             AddImages();
-            AddDomainAndSites();
         }
 
         protected override void Dispose(Boolean disposing)
