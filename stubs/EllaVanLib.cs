@@ -144,7 +144,7 @@ namespace EllaVanLib.Common
     }
 }
 
-// Imported by the configuration-reporting files; they call SQLProvider.sProvider only.
+// The provider that the configuration-reporting workflow hands to DbProviderFactories.
 namespace EllaVanLib.DataBase
 {
     public static class SQLProvider

@@ -15,7 +15,7 @@ namespace sessioninterfaces.Tests
         }
 
         [Test]
-        public void ManagerTracksAddedChangedAndRemovedItems()
+        public void ManagerTracksAddedAndRemovedItems()
         {
             Manager m = new Manager();
             m.Add("a");
@@ -24,12 +24,35 @@ namespace sessioninterfaces.Tests
             m.Remove("a");
             Assert.AreEqual(State.Removed, m.StateOf("a"));
             Assert.IsFalse(m.Contains("a"));
+            m.Remove("x");
+            m.Collection.Add("c");
             m.Add("a");
             Assert.AreEqual(State.Added, m.StateOf("a"));
+            Assert.AreEqual(State.Added, m.StateOf("c"));
             m.Clear();
             Assert.AreEqual(0, m.Collection.Count);
             Assert.AreEqual(State.Removed, m.StateOf("a"));
-            Assert.AreEqual(State.Removed, m.StateOf("b"));
+            Assert.AreEqual(State.Removed, m.StateOf("c"));
+            Assert.Throws<KeyNotFoundException>(() => m.StateOf("x"));
+        }
+
+        // An item that is not in the list is not reported as removed.
+        [Test]
+        public void EventsReportEachItemAddedAndRemoved()
+        {
+            Collection<string> c = new Collection<string>();
+            List<string> log = new List<string>();
+            c.AddEvent += (s, e) => log.Add("+" + e.Element);
+            c.RemoveEvent += (s, e) => log.Add("-" + e.Element);
+            c.Add("a");
+            c.Add("b");
+            c.Add("c");
+            c.Remove("x");
+            c.Remove("a");
+            c.RemoveAt(0);
+            c.Clear();
+            CollectionAssert.AreEqual(new[] { "+a", "+b", "+c", "-a", "-b", "-c" }, log);
+            Assert.AreEqual(0, c.Count);
         }
 
         [Test]

@@ -17,7 +17,7 @@ namespace sessioninterfaces.Tests
             string tree = Path.Combine(_root, "src", "tree");
             Directory.CreateDirectory(Path.Combine(tree, "sub"));
             File.WriteAllText(Path.Combine(tree, "a.txt"), new string('a', 100));
-            File.WriteAllText(Path.Combine(tree, "b.txt"), new string('b', 200));
+            File.WriteAllText(Path.Combine(tree, "sub", "b.txt"), new string('b', 200));
             File.WriteAllText(Path.Combine(tree, "sub", "c.txt"), new string('c', 300));
         }
 
@@ -27,37 +27,42 @@ namespace sessioninterfaces.Tests
             if (Directory.Exists(_root)) Directory.Delete(_root, true);
         }
 
-        private DirectoryCopier Run(Mode mode)
+        // The dialog closes itself when the work is done.
+        private DirectoryCopier Run(Mode mode, params string[] sources)
         {
             DirectoryCopier copier = new DirectoryCopier();
             copier.Mode = mode;
-            copier.SourceItems = new[] { Path.Combine(_root, "src", "tree") };
-            copier.Destination = Path.Combine(_root, "dst");
+            copier.SourceItems = sources;
+            copier.Destination = Path.Combine(_root, "dst", "deep");
             copier.ShowDialog();
             return copier;
         }
 
+        // A source that does not exist is passed over; a path deep below the root is shown
+        // shortened to its root, its folder and its name.
         [Test]
-        public void CopiesFolderTreeAndReachesHundred()
+        public void CopiesFolderTreeAndReportsProgress()
         {
-            using (DirectoryCopier copier = Run(Mode.Copy))
+            string dst = Path.Combine(_root, "dst", "deep");
+            using (DirectoryCopier copier = Run(Mode.Copy, Path.Combine(_root, "src", "tree"), Path.Combine(_root, "src", "missing")))
             {
                 Assert.AreEqual(100, copier.ProgressBarValue);
+                Assert.AreEqual(Path.Combine(Path.GetPathRoot(dst), "...", "tree", "a.txt"), copier.Controls.Find("uiToLabel", true)[0].Text);
             }
-            Assert.AreEqual(new string('c', 300), File.ReadAllText(Path.Combine(_root, "dst", "tree", "sub", "c.txt")));
-            Assert.IsTrue(File.Exists(Path.Combine(_root, "dst", "tree", "a.txt")));
+            Assert.AreEqual(new string('c', 300), File.ReadAllText(Path.Combine(dst, "tree", "sub", "c.txt")));
+            Assert.IsTrue(File.Exists(Path.Combine(dst, "tree", "a.txt")));
             Assert.IsTrue(File.Exists(Path.Combine(_root, "src", "tree", "a.txt")));
-            Assert.AreEqual(600, Shared_Methods.FolderSize(Path.Combine(_root, "dst")));
+            Assert.AreEqual(600, Shared_Methods.FolderSize(dst));
         }
 
         [Test]
         public void MovesFolderTreeAndReachesHundred()
         {
-            using (DirectoryCopier copier = Run(Mode.Move))
+            using (DirectoryCopier copier = Run(Mode.Move, Path.Combine(_root, "src", "tree")))
             {
                 Assert.AreEqual(100, copier.ProgressBarValue);
             }
-            Assert.AreEqual(3, Directory.GetFiles(Path.Combine(_root, "dst", "tree"), "*", SearchOption.AllDirectories).Length);
+            Assert.AreEqual(600, Shared_Methods.FolderSize(Path.Combine(_root, "dst", "deep", "tree")));
             Assert.IsFalse(Directory.Exists(Path.Combine(_root, "src", "tree")));
         }
     }

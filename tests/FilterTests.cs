@@ -54,5 +54,26 @@ namespace sessioninterfaces.Tests
             or.AddFilter("Size", 3, FilterClause.Equals, FilterOperand.Or);
             Assert.AreEqual("a,c", Names(or.Filter(Items())));
         }
+
+        [Test]
+        public void RunAgainTheFilterGivesOnlyTheNewListsMatches()
+        {
+            ReflectiveFilter<Item, List<Item>> filter = new ReflectiveFilter<Item, List<Item>>();
+            filter.AddFilter("Size", 2, FilterClause.Equals);
+            filter.Filter(Items());
+            List<Item> second = new List<Item> { new Item { Name = "e", Size = 2 }, new Item { Name = "f", Size = 5 } };
+            Assert.AreEqual("e", Names(filter.Filter(second)));
+        }
+
+        // No condition hands the list back as it is; a misspelt property name is refused.
+        [Test]
+        public void NoConditionKeepsTheListAndAnUnknownPropertyThrows()
+        {
+            List<Item> items = Items();
+            Assert.AreSame(items, new ReflectiveFilter<Item, List<Item>>().Filter(items));
+            ReflectiveFilter<Item, List<Item>> filter = new ReflectiveFilter<Item, List<Item>>();
+            filter.AddFilter("Nmae", "a", FilterClause.Equals);
+            Assert.Throws<System.NullReferenceException>(() => filter.Filter(items));
+        }
     }
 }

@@ -42,8 +42,8 @@ namespace sessioninterfaces.Collection
 
         public void Remove(T item)
         {
-            collection.Remove(item);
-            OnRemoveEvent(new CollectionChangedEventArgs<T>(item));
+            if (collection.Remove(item))
+                OnRemoveEvent(new CollectionChangedEventArgs<T>(item));
         }
 
         public void RemoveAt(int index)

@@ -102,7 +102,7 @@ namespace sessioninterfaces.DiscoveryControls
             this.m_addToListButton.TabIndex = 66;
             this.m_addToListButton.Text = "&Add";
             this.m_addToListButton.UseVisualStyleBackColor = true;
-            this.m_addToListButton.Click += new System.EventHandler(this.m_removeFromListButton_Click);
+            this.m_addToListButton.Click += new System.EventHandler(this.m_addToListButton_Click);
             // 
             // m_removeFromListButton
             // 
@@ -114,7 +114,7 @@ namespace sessioninterfaces.DiscoveryControls
             this.m_removeFromListButton.TabIndex = 65;
             this.m_removeFromListButton.Text = "&Remove";
             this.m_removeFromListButton.UseVisualStyleBackColor = true;
-            this.m_removeFromListButton.Click += new System.EventHandler(this.m_addToListButton_Click);
+            this.m_removeFromListButton.Click += new System.EventHandler(this.m_removeFromListButton_Click);
             // 
             // m_sharesListBox
             // 

@@ -29,6 +29,7 @@ namespace sessioninterfaces.Filter
         {
             if (_queue.Count() == 0) { return collection; }
             CollectionFilter kernel = new CollectionFilter(_queue);
+            _result = new TCollection();
             return kernel.Apply(collection, _result);
         }
 

@@ -97,7 +97,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
 
 					// The operator reads its timeouts through TimeoutRegistryReader; each call to
 					// this method gets a new operator and a new connection.
-					DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+					DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
                     dbo.OpenConnection();
 
                     // The whole batch is stored under the session of the first change; the
@@ -259,7 +259,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 {
                     Trace.TraceInformation("ConfRepWorkflow: About to save snapshot to database");
 
-					DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+					DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
                     dbo.OpenConnection();
 
                     IConfRepSession session = ObjectsList[0].Session;
@@ -367,7 +367,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// </summary>
         public void DeleteZeroSession()
         {
-			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
             dbo.OpenConnection();
             dbo.DeleteZeroSession(sManagedObject);
             dbo.CloseConnection();
@@ -375,7 +375,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
 
         public void DeleteZeroSession(int productCode)
         {
-			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
             dbo.OpenConnection();
             dbo.DeleteZeroSession(sManagedObject, productCode);
             dbo.CloseConnection();
@@ -386,7 +386,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// </summary>
         public void DeleteSession(IConfRepSession Session)
         {
-			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
             dbo.OpenConnection();
             dbo.DeleteSession(Session, false, sManagedObject);
             dbo.CloseConnection();
@@ -394,7 +394,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
 
         public void DeleteSession(IConfRepSession Session, int productCode)
         {
-			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
             dbo.OpenConnection();
             dbo.DeleteSession(Session, false, sManagedObject, productCode);
             dbo.CloseConnection();
@@ -447,7 +447,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// </summary>
         public List<IConfRepSession> GetAvailableSessions()
         {
-			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
             dbo.OpenConnection();
 
             List<IConfRepSession> Sessions = new List<IConfRepSession>();
@@ -461,7 +461,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
 
         public List<IConfRepSession> GetAvailableSessions(int productCode)
         {
-			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
             dbo.OpenConnection();
 
             List<IConfRepSession> Sessions = new List<IConfRepSession>();
@@ -500,7 +500,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// </summary>
         public bool IfZeroSessionExists()
         {
-			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
             dbo.OpenConnection();
 
             DateTime dtMinimumValue = dbo.GetZeroSessionDateTime(sManagedObject);
@@ -522,7 +522,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// </summary>
         public bool IfZeroSessionExists(int productCode)
         {
-			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+			DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
             dbo.OpenConnection();
 
             DateTime dtMinimumValue = dbo.GetZeroSessionDateTime(sManagedObject, productCode);
@@ -545,7 +545,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         {
             try
             {
-                DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+                DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
                 dbo.OpenConnection();
                 Int32 result = dbo.GetZeroSessionId(managedObject, productCode);
                 dbo.CloseConnection();
@@ -568,7 +568,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         {
             try
             {
-                DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+                DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
                 dbo.OpenConnection();
                 DateTime result = dbo.GetZeroSessionFullDateTime(sManagedObject);
                 dbo.CloseConnection();
@@ -588,7 +588,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         {
             try
             {
-                DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
+                DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator(EllaVanLib.DataBase.SQLProvider.sProvider, sConnectionString, new TimeoutRegistryReader());
                 dbo.OpenConnection();
                 DateTime result = dbo.GetZeroSessionFullDateTime(sManagedObject, productCode);
                 dbo.CloseConnection();

@@ -27,7 +27,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 try
                 {
                     s = res.ToString();
-                    int.TryParse(s, out i);
+                    if (!int.TryParse(s, out i)) i = defVal;
                 }
                 catch (Exception err)
                 {

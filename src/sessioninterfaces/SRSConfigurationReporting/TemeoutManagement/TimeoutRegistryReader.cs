@@ -36,7 +36,7 @@ namespace sessioninterfaces.SRSConfigurationReporting.TemeoutManagement
                 try
                 {
                     s=res.ToString();
-                    int.TryParse(s, out i);
+                    if (!int.TryParse(s, out i)) i = defVal;
                 }
                 catch(Exception err)
                 {
