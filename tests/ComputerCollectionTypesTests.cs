@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
 using EllaVanLib;
 using NUnit.Framework;
+using sessioninterfaces.Collection;
 using sessioninterfaces.ComputerCollectionTypes;
 
 namespace sessioninterfaces.Tests
@@ -83,6 +85,74 @@ namespace sessioninterfaces.Tests
             Assert.AreEqual(container.GetHashCode(), clone.GetHashCode());
             clone.ExcludeContainers.Add("corp.local/Servers/New");
             Assert.AreEqual(1, container.ExcludeContainers.Count);
+        }
+
+        [Test]
+        public void DiscoveredObjectsSavedAndLoadedKeepPlatformAndSource()
+        {
+            PlatformCollection platforms = PlatformCollection.DefaulCollection;
+            WindowsFileServerSource server = new WindowsFileServerSource("fs1", @"\\fs1\docs");
+            server.AddUncPath(@"\\fs1\team\sales");
+            List<DiscoverySharedObject> objects = new List<DiscoverySharedObject>
+            {
+                new DiscoverySharedObject(platforms[(int)PredefinedPlatform.WindowsFileServer], server),
+                new DiscoverySharedObject(platforms[(int)PredefinedPlatform.Workstation], new ComputerNameSource("ws01"))
+            };
+            string path = Path.GetTempFileName();
+            try
+            {
+                new CollectionItem<List<DiscoverySharedObject>>(path, objects).Save();
+                CollectionItem<List<DiscoverySharedObject>> loaded = new CollectionItem<List<DiscoverySharedObject>>(path);
+                loaded.Load();
+
+                CollectionAssert.AreEqual(objects, loaded.Item);
+                Assert.AreEqual(objects[0].GetHashCode(), loaded.Item[0].GetHashCode());
+                WindowsFileServerSource loadedServer = (WindowsFileServerSource)loaded.Item[0].Source;
+                CollectionAssert.AreEqual(new[] { @"\\fs1\docs", @"\\fs1\team\sales" }, loadedServer.GetUncPathsExt());
+                Assert.AreEqual("Windows File Server", loaded.Item[0].Platform.Name);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Test]
+        public void FileServerNeedsServerAndPathsUnlessAllSharesOrFiler()
+        {
+            string message;
+            Assert.IsFalse(new WindowsFileServerSource { ServerName = "  " }.Validate(out message));
+            Assert.IsNotEmpty(message);
+            WindowsFileServerSource noPaths = new WindowsFileServerSource { ServerName = "fs1", AuditAllShares = false };
+            Assert.IsFalse(noPaths.Validate());
+            noPaths.AuditAllShares = true;
+            Assert.IsTrue(noPaths.Validate());
+            Assert.Throws<System.ArgumentException>(() => noPaths.AddUncPath(@"\\FS1\docs"));
+            Assert.Throws<System.InvalidOperationException>(() => new WindowsFileServerSource().AddUncPath(@"\\fs1\docs"));
+
+            NetAppFileServerSource filer = new NetAppFileServerSource { AuditAllShares = false };
+            Assert.IsFalse(filer.Validate());
+            filer.NetAppFilerList.Add("filer1");
+            Assert.IsTrue(filer.Validate());
+        }
+
+        [Test]
+        public void EqualSourcesHashAlike()
+        {
+            ADContainerSource upper = new ADContainerSource("corp.local/Servers", ComputerType.Workstations);
+            upper.ExcludeContainers.Add("corp.local/Servers/OLD");
+            ADContainerSource lower = new ADContainerSource("CORP.local/servers", ComputerType.Workstations);
+            lower.ExcludeContainers.Add("corp.local/servers/old");
+            WindowsFileServerSource server = new WindowsFileServerSource { ServerName = "fs1" };
+
+            Assert.AreEqual(upper, lower);
+            Assert.AreEqual(upper.GetHashCode(), lower.GetHashCode());
+            Assert.AreEqual(server, server.Clone());
+            Assert.AreEqual(server.GetHashCode(), server.Clone().GetHashCode());
+            Assert.AreEqual(new ComputerNameSource("WS01").GetHashCode(), new ComputerNameSource("ws01").GetHashCode());
+            Assert.AreNotEqual(new WindowsFileShareSource(@"\\FS1\docs"), new WindowsFileShareSource(@"\\fs1\docs"));
+            Assert.AreNotEqual(new ADDomainSource("corp.local", ComputerType.Workstations), new ADDomainSource("corp.local", ComputerType.MemberServers));
+            Assert.AreNotEqual(new ADDomainSource("corp.local", ComputerType.Workstations), new ADSiteSource("corp.local", ComputerType.Workstations));
         }
     }
 }

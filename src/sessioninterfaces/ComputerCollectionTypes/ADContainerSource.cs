@@ -197,7 +197,7 @@ namespace sessioninterfaces.ComputerCollectionTypes
                 while (enumerator.MoveNext())
                 {
                     string current = enumerator.Current;
-                    num ^= current.GetHashCode();
+                    num ^= StringComparer.OrdinalIgnoreCase.GetHashCode(current);
                 }
             }
             return num;

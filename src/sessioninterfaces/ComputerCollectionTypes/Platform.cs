@@ -196,7 +196,7 @@ namespace sessioninterfaces.ComputerCollectionTypes
 					{
 						// Contains matches on ID or name, so a saved entry with ID 500 named
 						// "Workstation" is dropped because a default already uses that name.
-						if (!collection._platforms.Contains(pl))
+						if (!collection.Contains(pl))
 						{
 							pl.Editable = true;
 							collection._platforms.Add(pl);
@@ -324,8 +324,7 @@ namespace sessioninterfaces.ComputerCollectionTypes
 
 		public void CopyTo(Platform[] array, int arrayIndex)
 		{
-			for (int index = 0; index < array.Length; ++index)
-				Add(array[index]);
+			_platforms.CopyTo(array, arrayIndex);
 		}
 
 		public int Count

@@ -258,6 +258,11 @@ namespace sessioninterfaces.ComputerCollectionTypes
 			// are ignored.
 			return ((other != null) && other.GetType().Equals(this.GetType())) ? string.Equals(serverName, ((WindowsFileServerSource)other).ServerName) : false;
 		}
+
+		public override int GetHashCode()
+		{
+			return serverName == null ? 0 : serverName.GetHashCode();
+		}
 	}
 
 	[Serializable]
