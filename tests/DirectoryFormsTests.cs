@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using NUnit.Framework;
+using static sessioninterfaces.Tests.Ui;
 using sessioninterfaces.ComputerCollectionTypes;
 using sessioninterfaces.DiscoveryControls;
 
@@ -11,11 +12,6 @@ namespace sessioninterfaces.Tests
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class DirectoryFormsTests
     {
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
         // Runs an action that opens the container entry dialog, types the path into it and accepts it
         // (or cancels it when path is null).
         static void EnterContainer(string path, Action action)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
+using static sessioninterfaces.Tests.Ui;
 using sessioninterfaces.ComputerCollectionTypes;
 using sessioninterfaces.DiscoveryControls;
 using sessioninterfaces.SharedObjectType;
@@ -14,11 +15,6 @@ namespace sessioninterfaces.Tests
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class DiscoveryControlsTests
     {
-        static T Find<T>(Control owner, string name) where T : Control
-        {
-            return (T)owner.Controls.Find(name, true)[0];
-        }
-
         static Form Host(Control control)
         {
             Form form = new Form();

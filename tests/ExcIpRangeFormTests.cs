@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using NUnit.Framework;
+using static sessioninterfaces.Tests.Ui;
 using sessioninterfaces.ComputerCollectionTypes;
 using sessioninterfaces.DiscoveryControls;
 
@@ -9,11 +10,6 @@ namespace sessioninterfaces.Tests
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class ExcIpRangeFormTests
     {
-        static T Find<T>(Control owner, string name) where T : Control
-        {
-            return (T)owner.Controls.Find(name, true)[0];
-        }
-
         static void Add(Form form, string start, string end)
         {
             Find<IPAddressControl>(form, "txtStartIP").Text = start;

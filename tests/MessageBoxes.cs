@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace sessioninterfaces.Tests
 {
     // Runs an action that may show message boxes, closes each (its answer is Cancel) and
-    // gives back their texts, so that a test never waits on one.
+    // gives back their captions, so that a test never waits on one.
     static class MessageBoxes
     {
         public static List<string> Answer(Action action)
@@ -15,7 +16,7 @@ namespace sessioninterfaces.Tests
             {
                 timer.Tick += delegate
                 {
-                    foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                         if (form.Modal && form.GetType().Name == "MessageBoxForm")
                         {
                             texts.Add(form.Text);
@@ -26,12 +27,6 @@ namespace sessioninterfaces.Tests
                 action();
             }
             return texts;
-        }
-
-        static IEnumerable<Form> Cast(this FormCollection forms)
-        {
-            foreach (Form form in forms)
-                yield return form;
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EllaVanLib.Common;
 using NUnit.Framework;
+using static sessioninterfaces.Tests.Ui;
 using sessioninterfaces.Common;
 using sessioninterfaces.Controls;
 
@@ -12,11 +13,6 @@ namespace sessioninterfaces.Tests
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class SmtpAndLabelsTests
     {
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
         [Test]
         public void SmtpSettingsShownAreReadBack()
         {
