@@ -95,6 +95,50 @@ namespace sessioninterfaces.Tests
             }
         }
 
+        // Runs the workflow's snapshot write against the recording provider; gives the
+        // procedures called after AddSession, with the object id each one carried.
+        static List<string> SaveSnapshot(params string[] values)
+        {
+            string provider = EllaVanLib.DataBase.SQLProvider.sProvider;
+            EllaVanLib.DataBase.SQLProvider.sProvider = "Recording";
+            RecordingDbFactory.Calls.Clear();
+            try
+            {
+                List<IConfRepPropertyValue> list = new List<IConfRepPropertyValue>();
+                foreach (string v in values)
+                {
+                    string[] p = v.Split('.');
+                    list.Add(new ConfRepPropertyValue(DateTime.Today, "user", p[1], p[1], p[0], p[0] + p[1]));
+                }
+                new ConfRepGeneralWorkflow("Data Source=nowhere", "object").SaveSnapshotToDatabase(list);
+                return RecordingDbFactory.Calls.GetRange(1, RecordingDbFactory.Calls.Count - 1)
+                    .ConvertAll(c => c.Key + " " + c.Value["@ObjectId"]);
+            }
+            finally
+            {
+                EllaVanLib.DataBase.SQLProvider.sProvider = provider;
+            }
+        }
+
+        // Each object is written once and every one of its values is written under its id,
+        // the last value included.
+        [Test]
+        public void SnapshotWritesEveryObjectWithAllItsValues()
+        {
+            List<string> calls = SaveSnapshot("A.name", "A.mail", "B.name", "B.mail");
+            Assert.AreEqual(6, calls.Count);
+            string a = calls[0].Split(' ')[1], b = calls[3].Split(' ')[1];
+            Assert.AreEqual(new[] { "AddObjectReturnGuid " + a, "AddProperty " + a, "AddProperty " + a,
+                "AddObjectReturnGuid " + b, "AddProperty " + b, "AddProperty " + b }, calls);
+            Assert.AreNotEqual(a, b);
+            Assert.AreEqual("Bmail", RecordingDbFactory.Calls[6].Value["@ObjectPropValue"]);
+            Assert.AreEqual("B", RecordingDbFactory.Calls[4].Value["@ObjectGUID"]);
+
+            calls = SaveSnapshot("C.name");
+            Assert.AreEqual(2, calls.Count);
+            Assert.AreEqual("AddProperty " + calls[0].Split(' ')[1], calls[1]);
+        }
+
         // Numbers set in the settings are used; a missing or non-numeric one gives the default.
         [Test]
         public void TimeoutsComeFromTheSettingsWithDefaultsForBadValues()

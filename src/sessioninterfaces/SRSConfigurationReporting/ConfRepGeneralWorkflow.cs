@@ -272,22 +272,15 @@ namespace sessioninterfaces.SRSConfigurationReporting
                     ConfRepObject obj = new ConfRepObject();
                     List<IConfRepPropertyValue> lProperties = new List<IConfRepPropertyValue>();
 
-                    // count is the 1-based position of the current entry, compared with the list
-                    // size to tell when the last entry is reached.
-                    int count = 0;
                     foreach (IConfRepPropertyValue new_property in ObjectsList)
                     {
-                        count++;
-
                         if (sGUIDtest == string.Empty)
                             sGUIDtest = new_property.ObjectGUID;
 
-                        // The count check sends the final entry to the else branch even when its
-                        // GUID matches. Example: A, A, B, B (size 4). Entries 1 and 2 gather A;
-                        // entry 3 writes A and starts a group with B; entry 4 fails count < 4, so
-                        // the group holding the first B is written and a new group is started with
-                        // entry 4.
-                        if (sGUIDtest == new_property.ObjectGUID && count < ObjectsList.Count)
+                        // Example: A, A, B, B. Entries 1 and 2 gather A; entry 3 writes A and
+                        // starts a group with B; entry 4 joins it, and the block after the loop
+                        // writes B.
+                        if (sGUIDtest == new_property.ObjectGUID)
                         {
                             if (string.Compare(new_property.ObjectProperty.ObjectPropertyName, _sName, true) == 0)
                             {
@@ -329,6 +322,21 @@ namespace sessioninterfaces.SRSConfigurationReporting
                             if (string.Compare(new_property.ObjectProperty.ObjectPropertyName, _sObjectPath, true) == 0)
                                 obj.ObjectPath = new_property.Value.ToString();
                             lProperties.Add(new_property);
+                        }
+                    }
+
+                    // Writes the last group, which no later GUID arrives to flush.
+                    if (lProperties.Count > 0)
+                    {
+                        obj.ObjectGUID = lProperties[0].ObjectGUID;
+                        obj.ObjectType = lProperties[0].ObjectType.ObjectTypeName;
+                        obj.Session = session;
+
+                        int idObject = dbo.AddObjectReturnGuid(obj, sManagedObject);
+
+                        foreach (IConfRepPropertyValue p in lProperties)
+                        {
+                            dbo.AddProperty(p, idObject);
                         }
                     }
 
