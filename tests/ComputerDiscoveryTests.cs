@@ -134,11 +134,12 @@ namespace sessioninterfaces.Tests
             Assert.Throws<DllNotFoundException>(() => new NtdsNameResolver("corp.local"));
         }
 
-        // The distinguished name of a container needs a domain before the slash, then a bind.
+        // The distinguished name of a container needs a domain before the slash (else the
+        // code's own ArgumentException), then a bind.
         [Test]
         public void ContainerDistinguishedNameNeedsDomainThenBinds()
         {
-            Assert.Catch<ArgumentException>(() => { string dn = new ADContainerSource("/Servers", ComputerType.Workstations).DistinguishedName; });
+            Assert.Throws<ArgumentException>(() => { string dn = new ADContainerSource("/Servers", ComputerType.Workstations).DistinguishedName; });
             Assert.Throws<DllNotFoundException>(() => new ADContainerSource("corp.local/Servers", ComputerType.Workstations).GetComputers().ToList());
         }
 
