@@ -127,7 +127,12 @@ namespace sessioninterfaces.Tests
             Assert.IsFalse(noPaths.Validate());
             noPaths.AuditAllShares = true;
             Assert.IsTrue(noPaths.Validate());
-            Assert.Throws<System.ArgumentException>(() => noPaths.AddUncPath(@"\\FS1\docs"));
+            Assert.Throws<System.ArgumentException>(() => noPaths.AddUncPath(@"\\fs2\docs"));
+            // The server part matches ignoring case, as the file server control accepts it.
+            noPaths.AddUncPath(@"\\FS1\Temp");
+            Assert.AreEqual(new[] { @"\\fs1\Temp" }, noPaths.GetUncPaths());
+            noPaths.RemoveUncPath(@"\\FS1\Temp");
+            Assert.IsEmpty(noPaths.GetUncPaths());
             Assert.Throws<System.InvalidOperationException>(() => new WindowsFileServerSource().AddUncPath(@"\\fs1\docs"));
 
             NetAppFileServerSource filer = new NetAppFileServerSource { AuditAllShares = false };

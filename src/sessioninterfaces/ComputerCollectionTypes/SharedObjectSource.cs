@@ -220,12 +220,12 @@ namespace sessioninterfaces.ComputerCollectionTypes
 			if (string.IsNullOrEmpty(serverName))
 				throw new InvalidOperationException(Resources.svrRes.Shared_WindowsFileServerSourceAddUncPathEx1);
 
-			// StartsWith here is case-sensitive, so "\\FS1\docs" does not match server "fs1".
-			if (string.IsNullOrEmpty(userInput) || !userInput.StartsWith(@"\\" + serverName))
+			// The prefix matches ignoring case, as in FileServerUserControl: "\\FS1\docs" matches server "fs1".
+			if (string.IsNullOrEmpty(userInput) || !userInput.StartsWith(@"\\" + serverName, StringComparison.OrdinalIgnoreCase))
 				throw new ArgumentException(Resources.svrRes.Shared_WindowsFileServerSourceAddUncPathEx2);
 
 			// trim leading \\server string
-			uncPathTails.Add(userInput.Replace(@"\\" + serverName, string.Empty));
+			uncPathTails.Add(userInput.Substring(serverName.Length + 2));
 		}
 
 		/// <summary>
@@ -245,11 +245,11 @@ namespace sessioninterfaces.ComputerCollectionTypes
 			if (string.IsNullOrEmpty(serverName))
 				throw new InvalidOperationException(Resources.svrRes.Shared_WindowsFileServerSourceAddUncPathEx1);
 
-			if (string.IsNullOrEmpty(userInput) || !userInput.StartsWith(@"\\" + serverName))
+			if (string.IsNullOrEmpty(userInput) || !userInput.StartsWith(@"\\" + serverName, StringComparison.OrdinalIgnoreCase))
 				throw new ArgumentException(Resources.svrRes.Shared_WindowsFileServerSourceAddUncPathEx2);
 
 			// trim leading \\server string
-			uncPathTails.Remove(userInput.Replace(@"\\" + serverName, string.Empty));
+			uncPathTails.Remove(userInput.Substring(serverName.Length + 2));
 		}
 
 		public override bool Equals(object other)
