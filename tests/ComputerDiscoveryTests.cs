@@ -141,6 +141,8 @@ namespace sessioninterfaces.Tests
         {
             Assert.Throws<ArgumentException>(() => { string dn = new ADContainerSource("/Servers", ComputerType.Workstations).DistinguishedName; });
             Assert.Throws<DllNotFoundException>(() => new ADContainerSource("corp.local/Servers", ComputerType.Workstations).GetComputers().ToList());
+            // A bare domain name is taken as that domain's own canonical name.
+            Assert.Throws<DllNotFoundException>(() => ADContainerSource.ToDN("corp.example.com"));
         }
 
         [Test]

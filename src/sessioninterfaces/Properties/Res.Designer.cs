@@ -84,7 +84,7 @@ namespace sessioninterfaces.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to {0} (current domain).
+        ///   Looks up a localized string similar to {0}/.
         /// </summary>
         internal static string CurrentDomainFormat {
             get {
