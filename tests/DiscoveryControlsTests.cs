@@ -82,7 +82,8 @@ namespace sessioninterfaces.Tests
                 source.ExcludeRanges.ConvertAll(r => r.ToString()));
         }
 
-        // An empty start or an end before the start is refused and turns the Exclude button off.
+        // An empty start or an end before the start is refused and turns the Exclude button off,
+        // whichever box is typed in.
         [Test]
         public void IPRangeControlRefusesEmptyOrReversedRange()
         {
@@ -106,6 +107,14 @@ namespace sessioninterfaces.Tests
 
             end.Text = "10.0.0.10";
             keyUp.Invoke(end, new object[] { new KeyEventArgs(Keys.D0) });
+            Assert.IsTrue(exclude.Enabled);
+
+            // Typing in the start box refreshes the button too.
+            start.Text = "10.0.0.11";
+            keyUp.Invoke(start, new object[] { new KeyEventArgs(Keys.D1) });
+            Assert.IsFalse(exclude.Enabled);
+            start.Text = "10.0.0.1";
+            keyUp.Invoke(start, new object[] { new KeyEventArgs(Keys.D1) });
             Assert.IsTrue(exclude.Enabled);
         }
 

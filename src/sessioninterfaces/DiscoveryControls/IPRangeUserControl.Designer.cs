@@ -86,6 +86,7 @@ namespace sessioninterfaces.DiscoveryControls
             this._ipStart.Size = new System.Drawing.Size(108, 20);
             this._ipStart.TabIndex = 0;
             this._ipStart.Text = "...";
+            this._ipStart.KeyUp += new System.Windows.Forms.KeyEventHandler(this._ipStart_KeyUp);
             // 
             // _toLabel
             // 

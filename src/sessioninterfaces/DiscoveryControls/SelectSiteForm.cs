@@ -147,7 +147,7 @@ namespace sessioninterfaces.DiscoveryControls
                     configRoot = new DirectoryEntry(de.Path);
                     deSearcher = new DirectorySearcher(configRoot);
 
-                    deSearcher.Filter = "(&((name=*) && objectcategory=site))";
+                    deSearcher.Filter = "(&(name=*)(objectCategory=site))";
                     deSearcher.PageSize = 1000;
 
                     SearchResultCollection results = deSearcher.FindAll();
