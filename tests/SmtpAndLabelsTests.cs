@@ -24,6 +24,9 @@ namespace sessioninterfaces.Tests
                 Assert.AreEqual(@"corp\mailer", read.Login);
                 Assert.AreEqual("p@ss w0rd", read.Password);
                 Assert.IsTrue(read.UseAuthentication && read.UseSSL && read.UseSSLImplicit);
+                EllaVanLib.Controls.HelpIcon help = Find<EllaVanLib.Controls.HelpIcon>(control, "helpIcon1");
+                Assert.IsNotNull(help.Image);
+                Assert.IsNotEmpty(help.ToolTipText);
             }
         }
 
