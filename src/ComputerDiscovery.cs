@@ -30,21 +30,21 @@ internal static class ComputerDiscovery
     {
         SearchResult result;
         List<string> list2;
-        using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + (!string.IsNullOrEmpty(containerDomain) ? (containerDomain + @"\") : string.Empty) + "Default"))
+        using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + (!string.IsNullOrEmpty(containerDomain) ? (containerDomain + "/") : string.Empty) + "RootDSE"))
         {
-            if (entry.Properties["distinguishedName"].Count < 1)
+            if (entry.Properties["configurationNamingContext"].Count < 1)
             {
                 Trace.TraceError("Failed to retreive domain name from LDAP.");
                 throw new Exception("Failed to retreive domain name from LDAP.");
             }
-            string path = entry.Properties["distinguishedName"][0] as string;
+            string path = entry.Properties["configurationNamingContext"][0] as string;
             using (DirectoryEntry entry2 = new DirectoryEntry("LDAP://" + path))
             {
                 using (DirectorySearcher searcher = new DirectorySearcher(entry2))
                 {
                     searcher.Filter = string.Format("(cn={0})", EscapeLdapFilterValue(ldapName));
                     result = searcher.FindOne();
-                    list2 = ListComputerNames(result.Path);
+                    list2 = result == null ? new List<string>() : ListComputerNames(result.Path);
                 }
             }
         }
@@ -99,7 +99,7 @@ internal static class ComputerDiscovery
         DirectoryContext controllersContext = new DirectoryContext(DirectoryContextType.Domain, currentDomain.Name);
         foreach (DomainController controller in Domain.GetDomain(controllersContext).DomainControllers)
         {
-            domainControllersNames.Add(controller.Name);
+            domainControllersNames.Add(controller.Name.Split('.')[0].ToUpperInvariant());
         }
         string path = ConvertComputerBrowserNameToLDAP(domainName, true);
         using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + path))
@@ -109,7 +109,9 @@ internal static class ComputerDiscovery
                 searcher.Filter = "(objectClass=computer)";
                 searcher.PropertiesToLoad.Add("cn");
                 searcher.PropertiesToLoad.Add("name");
-                foreach (SearchResult result in searcher.FindAll())
+                searcher.PageSize = 0x3e8;
+                using (SearchResultCollection results = searcher.FindAll())
+                foreach (SearchResult result in results)
                 {
                     if (result.Properties.Contains("name") && result.Properties.Contains("cn"))
                     {
@@ -121,7 +123,7 @@ internal static class ComputerDiscovery
                             none = ComputerCollectionTypes.ComputerType.None;
                             if (CheckIsServerType(str2))
                             {
-                                none = domainControllersNames.Contains(str3) ? ComputerCollectionTypes.ComputerType.DomainControllers : ComputerCollectionTypes.ComputerType.OrdinaryServers;
+                                none = domainControllersNames.Contains(str3.ToUpperInvariant()) ? ComputerCollectionTypes.ComputerType.DomainControllers : ComputerCollectionTypes.ComputerType.OrdinaryServers;
                             }
                             else
                             {
@@ -187,7 +189,7 @@ internal static class ComputerDiscovery
         DirectoryContext context = new DirectoryContext(DirectoryContextType.Domain, domainName);
         foreach (DomainController controller in Domain.GetDomain(context).DomainControllers)
         {
-            list2.Add(controller.Name);
+            list2.Add(controller.Name.Split('.')[0].ToUpperInvariant());
         }
         using (DirectoryEntry entry = new DirectoryEntry())
         {
@@ -197,6 +199,7 @@ internal static class ComputerDiscovery
                 searcher.Filter = "(objectClass=computer)";
                 searcher.PropertiesToLoad.Add("name");
                 searcher.PropertiesToLoad.Add("cn");
+                searcher.PageSize = 0x3e8;
                 using (SearchResultCollection results = searcher.FindAll())
                 {
                     foreach (SearchResult result in results)
@@ -213,7 +216,7 @@ internal static class ComputerDiscovery
                                 none = ComputerCollectionTypes.ComputerType.None;
                                 if (CheckIsServerType(str3))
                                 {
-                                    none = list2.Contains(str4) ? ComputerCollectionTypes.ComputerType.DomainControllers : ComputerCollectionTypes.ComputerType.OrdinaryServers;
+                                    none = list2.Contains(str4.ToUpperInvariant()) ? ComputerCollectionTypes.ComputerType.DomainControllers : ComputerCollectionTypes.ComputerType.OrdinaryServers;
                                 }
                                 else
                                 {

@@ -56,6 +56,8 @@ namespace sessioninterfaces.Tests
             Assert.IsFalse(new SQLInstanceSource().Validate());
             Assert.IsFalse(new WindowsFileShareSource("fs1\\docs").Validate());
             Assert.IsTrue(new ComputerNameSource("ws01").Validate());
+            Assert.IsFalse(new ComputerNameSource("ws/01").Validate(out message));
+            Assert.IsNotEmpty(message);
         }
 
         // Read from XML, Type picks a default platform by ID and Name makes that platform's source.
@@ -79,10 +81,14 @@ namespace sessioninterfaces.Tests
         {
             ADContainerSource container = new ADContainerSource("corp.local/Servers", ComputerType.MemberServers);
             container.ExcludeContainers.Add("corp.local/Servers/Old");
+            container.PageSize = 500;
+            container.Timeout = System.TimeSpan.FromSeconds(30);
+            container.Asynchronous = true;
             ADContainerSource clone = (ADContainerSource)container.Clone();
 
             Assert.AreEqual(container, clone);
             Assert.AreEqual(container.GetHashCode(), clone.GetHashCode());
+            Assert.AreEqual(new object[] { 500, System.TimeSpan.FromSeconds(30), true }, new object[] { clone.PageSize, clone.Timeout, clone.Asynchronous });
             clone.ExcludeContainers.Add("corp.local/Servers/New");
             Assert.AreEqual(1, container.ExcludeContainers.Count);
         }

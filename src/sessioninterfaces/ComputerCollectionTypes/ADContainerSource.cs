@@ -377,7 +377,7 @@ namespace sessioninterfaces.ComputerCollectionTypes
 
         public override object Clone()
         {
-            return new ADContainerSource(CanonicalName, ComputerType) { ExcludeContainers = new List<string>(ExcludeContainers) };
+            return new ADContainerSource(CanonicalName, ComputerType) { ExcludeContainers = new List<string>(ExcludeContainers), Asynchronous = Asynchronous, PageSize = PageSize, Timeout = Timeout };
         }
     }
 }

@@ -29,6 +29,12 @@ namespace sessioninterfaces.ComputerCollectionTypes
                 return false;
             }
 
+            if (Name.IndexOfAny(InvalidComputerNameChars) >= 0)
+            {
+                str = Res.InvalidComputerName;
+                return false;
+            }
+
             return true;
         }
 

@@ -120,6 +120,15 @@ namespace sessioninterfaces.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to The computer name contains a character that is not allowed..
+        /// </summary>
+        internal static string InvalidComputerName {
+            get {
+                return ResourceManager.GetString("InvalidComputerName", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Member servers.
         /// </summary>
         internal static string MS_Res {
