@@ -65,5 +65,17 @@ namespace sessioninterfaces.Tests
             Assert.AreEqual(600, Shared_Methods.FolderSize(Path.Combine(_root, "dst", "deep", "tree")));
             Assert.IsFalse(Directory.Exists(Path.Combine(_root, "src", "tree")));
         }
+
+        // A file already at the destination is passed over; the items after it are still done.
+        [Test]
+        public void ExistingTargetFileSkipsOnlyThatItem([Values(Mode.Copy, Mode.Move)] Mode mode)
+        {
+            string dst = Path.Combine(_root, "dst", "deep");
+            Directory.CreateDirectory(dst);
+            File.WriteAllText(Path.Combine(dst, "b.txt"), "old");
+            Run(mode, Path.Combine(_root, "src", "tree", "sub", "b.txt"), Path.Combine(_root, "src", "tree")).Dispose();
+            Assert.AreEqual("old", File.ReadAllText(Path.Combine(dst, "b.txt")));
+            Assert.AreEqual(300, new FileInfo(Path.Combine(dst, "tree", "sub", "c.txt")).Length);
+        }
     }
 }

@@ -260,6 +260,36 @@ namespace sessioninterfaces.Tests
             }
         }
 
+        class BlockingVerifier : INetAppVerifier
+        {
+            public readonly System.Threading.ManualResetEvent Started = new System.Threading.ManualResetEvent(false);
+            public volatile bool Stopped;
+
+            public NetAppReport VerifyNetApp(NetAppFileServerSource source)
+            {
+                Started.Set();
+                try { System.Threading.Thread.Sleep(3000); }
+                catch (System.Threading.ThreadAbortException) { Stopped = true; }
+                return new NetAppReport();
+            }
+        }
+
+        // Closing the dialog while a verification runs stops it, the verifier's call too.
+        [Test]
+        public void NetAppVerificationStopsWhenTheControlIsDisposed()
+        {
+            BlockingVerifier verifier = new BlockingVerifier();
+            NetAppSettingsUserControl control = new NetAppSettingsUserControl();
+            using (Form form = Host(control))
+            {
+                control.Initialize(new NetAppFileServerSource { ServerName = "na1" }, verifier);
+                Find<Button>(control, "m_btnVerify").PerformClick();
+                Assert.IsTrue(verifier.Started.WaitOne(3000));
+            }
+            for (int i = 0; i < 20 && !verifier.Stopped; i++) System.Threading.Thread.Sleep(100);
+            Assert.IsTrue(verifier.Stopped);
+        }
+
         [Test]
         public void ComputerPickerOkEnabledOnlyWithAName()
         {

@@ -169,6 +169,10 @@ namespace sessioninterfaces.DiscoveryControls
                 {
                     components.Dispose();
                 }
+                if (m_thread != null && m_thread.IsAlive)
+                {
+                    m_thread.Abort();
+                }
             }
             base.Dispose(disposing);
         }
@@ -473,7 +477,8 @@ namespace sessioninterfaces.DiscoveryControls
                 }
             });
             t.Start();
-            t.Join();
+            try { t.Join(); }
+            catch (ThreadAbortException) { t.Abort(); }
 
             if (result != null)
             {

@@ -155,6 +155,11 @@ namespace sessioninterfaces.Forms
                     {
                         string message = System.String.Format("Exception: {0}.", error.ToString());
                         System.Diagnostics.Trace.TraceError(message);
+                    }
+                    catch (System.IO.IOException error)
+                    {
+                        string message = System.String.Format("Exception: {0}.", error.ToString());
+                        System.Diagnostics.Trace.TraceError(message);
                     };
                 };
             };
@@ -223,9 +228,9 @@ namespace sessioninterfaces.Forms
                                         }
                                     };
                                 }
-                                catch { }
+                                catch (System.Exception error) { System.Diagnostics.Trace.TraceError(System.String.Format("Exception: {0}.", error.ToString())); }
                             }
-                            catch { }
+                            catch (System.Exception error) { System.Diagnostics.Trace.TraceError(System.String.Format("Exception: {0}.", error.ToString())); }
                         };
                     }
                     catch (System.UnauthorizedAccessException error)
@@ -234,6 +239,11 @@ namespace sessioninterfaces.Forms
                         System.Diagnostics.Trace.TraceError(message);
                     }
                     catch (System.Security.SecurityException error)
+                    {
+                        string message = System.String.Format("Exception: {0}.", error.ToString());
+                        System.Diagnostics.Trace.TraceError(message);
+                    }
+                    catch (System.IO.IOException error)
                     {
                         string message = System.String.Format("Exception: {0}.", error.ToString());
                         System.Diagnostics.Trace.TraceError(message);
@@ -294,6 +304,7 @@ namespace sessioninterfaces.Forms
             });
             this.uiBackgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler((sender, value) =>
             {
+                if (value.Error != null) { System.Windows.Forms.MessageBox.Show(this, value.Error.Message, this.uiTitleLabel.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error); }
                 this.Close();
             });
             this.uiBackgroundWorker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.UiBackgroundWorkerProgressChanged);
