@@ -189,5 +189,30 @@ namespace sessioninterfaces.Tests
                 Assert.GreaterOrEqual(watch.ElapsedMilliseconds, 400);
             });
         }
+
+        // Each script parses as T-SQL, and so does the text that CreateTables hands to EXEC.
+        [Test]
+        public void QueriesParseAsTSql()
+        {
+            string[] scripts = { ConfRepQuery.CreateTables, ConfRepQuery.DeleteTables, ConfRepQuery.RemoveSession, ConfRepQuery.GetObject,
+                ConfRepQuery.GetObjectProperties, ConfRepQuery.AddOrUpdatePropertyValue, ConfRepQuery.AddOrUpdateObject };
+            List<string> execTexts = new List<string>();
+            foreach (string script in scripts)
+            {
+                IList<Microsoft.SqlServer.TransactSql.ScriptDom.ParseError> errors;
+                Microsoft.SqlServer.TransactSql.ScriptDom.TSqlFragment tree = new Microsoft.SqlServer.TransactSql.ScriptDom.TSql150Parser(true).Parse(new StringReader(script), out errors);
+                Assert.IsEmpty(errors, script);
+                foreach (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlParserToken token in tree.ScriptTokenStream)
+                    if (token.TokenType == Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType.AsciiStringLiteral && token.Text.Length > 200)
+                        execTexts.Add(token.Text.Substring(1, token.Text.Length - 2).Replace("''", "'"));
+            }
+            Assert.AreEqual(2, execTexts.Count);
+            foreach (string text in execTexts)
+            {
+                IList<Microsoft.SqlServer.TransactSql.ScriptDom.ParseError> errors;
+                new Microsoft.SqlServer.TransactSql.ScriptDom.TSql150Parser(true).Parse(new StringReader(text), out errors);
+                Assert.IsEmpty(errors, text);
+            }
+        }
     }
 }

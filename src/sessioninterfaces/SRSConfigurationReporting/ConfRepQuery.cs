@@ -103,23 +103,25 @@ namespace sessioninterfaces.SRSConfigurationReporting
                         + "[Type] [int] NOT NULL"
                         + "); "
                     + "	IF NOT EXISTS (SELECT * FROM dbo.sysobjects where id = object_id('[dbo].[fn_SRSConfigurationReporting_SplitNParam]') and OBJECTPROPERTY(id, 'IsTableFunction') = 1) "
-                    + "	exec('CREATE function [dbo].[fn_SRSConfigurationReporting_SplitNParam] (@DataString varchar(4096), @ArrayDelimiter varchar(5)) "
+                    + "	exec('CREATE function [dbo].[fn_SRSConfigurationReporting_SplitNParam] (@DataString varchar(4096), @ArrayDelimiter varchar(9)) "
                     + "	returns @SplittedItems table (Param varchar(512))"
                     + "	begin "
                     + "    declare "
-                    + "           @Delimiter varchar(5) = ';EllaVan;' "
+                    + "           @Delimiter varchar(9) = '';EllaVan;'' "
                     + "   if CHARINDEX(@ArrayDelimiter, @DataString) = 0 and len(@DataString) > 0"
                     + "   begin"
                     + "       insert into @SplittedItems values (@DataString)"
                     + "   end"
                     + "   else"
                     + "   begin"
-                    + "       declare @temp table (item varchar(512))"
-                    + "       insert @temp select param from [fn_SRSConfigurationReporting_SplitNParam](@DataString,@Delimiter)"
-                    + "       UPDATE @temp SET item = SUBSTRING(item, 0, CHARINDEX('@ArrayDelimiter',item))   "
-                    + "       UPDATE @temp SET item = REPLACE(item,'@ArrayDelimiter','')"
-                    + "       insert [SpletNExample] (Param,Value)"
-                    + "       select item,(CASE WHEN CHARINDEX('@ArrayDelimiter',item) = 0 THEN 'Whole String' ELSE 'Part after separator' END) as Value from @temp"
+                    + "       declare @pos int"
+                    + "       while CHARINDEX(@ArrayDelimiter, @DataString) > 0"
+                    + "       begin"
+                    + "           set @pos = CHARINDEX(@ArrayDelimiter, @DataString)"
+                    + "           insert into @SplittedItems values (SUBSTRING(@DataString, 1, @pos - 1))"
+                    + "           set @DataString = SUBSTRING(@DataString, @pos + LEN(@ArrayDelimiter), LEN(@DataString))"
+                    + "       end"
+                    + "       if len(@DataString) > 0 insert into @SplittedItems values (@DataString)"
                     + "   end"
                     + "   return"
                     + "	end');"
@@ -132,64 +134,64 @@ namespace sessioninterfaces.SRSConfigurationReporting
                     + "		),LAG_CTE (ObjectGUID,PropertyID,SnapshotId,ObjectTypeId,Value,PrevValue) AS"
                     + "		("
                     + "			SELECT ObjectGUID, PropertyID, SnapshotId,ObjectTypeId,Value"
-                    + "			  ,LAG(Value,1,'') OVER (PARTITION BY ObjectGUID, PropertyID ORDER BY ObjectGUID,PropertyID,SnapshotId)"
+                    + "			  ,LAG(Value,1,'''') OVER (PARTITION BY ObjectGUID, PropertyID ORDER BY ObjectGUID,PropertyID,SnapshotId)"
                     + "			FROM RelationsCTE"
                     + "		)"
-                    + "		select top 100 percent SnapshotId, ObjectTypeID, P.[Name], Sp.ObjectGUID,(CASE WHEN Sp.Value IS NULL or Sp.Value = '' THEN ChangeRecord.PrevValue ELSE Sp.Value END) as [After], ChangeRecord.PrevValue as [Before],"
+                    + "		select top 100 percent Sp.SnapshotId, Sp.ObjectTypeID, P.[Name], Sp.ObjectGUID,(CASE WHEN Sp.Value IS NULL or Sp.Value = '''' THEN ChangeRecord.PrevValue ELSE Sp.Value END) as [After], ChangeRecord.PrevValue as [Before],"
                     + "			(CASE"
                     + "			WHEN ChangeRecord.PrevValue != Sp.Value or (Sp.Value IS NOT NULL and ChangeRecord.PrevValue IS NULL) THEN"
                     + "				(CASE"
-                    + "				WHEN Sp.Value = '' or Sp.Value IS NULL THEN 'Deleted'"
-                    + "				ELSE 'Added/Modified' END) "
-                    + "			WHEN (((Sp.Value IS NULL or SP.Value = '') and (ChangeRecord.PrevValue IS NULL or ChangeRecord.PrevValue = '')) and ChangeRecord.PrevValue = Sp.Value) THEN 'NotChanged' END)"
+                    + "				WHEN Sp.Value = '''' or Sp.Value IS NULL THEN ''Deleted''"
+                    + "				ELSE ''Added/Modified'' END) "
+                    + "			WHEN (((Sp.Value IS NULL or SP.Value = '''') and (ChangeRecord.PrevValue IS NULL or ChangeRecord.PrevValue = '''')) and ChangeRecord.PrevValue = Sp.Value) THEN ''NotChanged'' END)"
                     + "			as Mode "
                     + "			from"
-                    + "		(select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> 'GLOBAL' and SnapshotId =1"
+                    + "		(select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> ''GLOBAL'' and SnapshotId =1"
                     + "		UNION ALL "
-                    + "		select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> 'GLOBAL' and PrevValue != Value) ChangeRecord "
+                    + "		select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> ''GLOBAL'' and PrevValue != Value) ChangeRecord "
                     + "			inner join dbo.SRSConfigurationReporting_SnapshotProperties as Sp"
                     + "			on ChangeRecord.ObjectGUID = Sp.ObjectGUID and ChangeRecord.PropertyId = Sp.PropertyID and ChangeRecord.SnapshotId = Sp.SnapshotId"
                     + "			left join dbo.SRSConfigurationReporting_ObjectProperties P"
                     + "			on P.ID = SP.PropertyID"
-                    + "			group by SnapshotId, ObjectTypeID, P.Name, Sp.ObjectGUID, ChangeRecord.PrevValue, Sp.Value"
+                    + "			group by Sp.SnapshotId, Sp.ObjectTypeID, P.Name, Sp.ObjectGUID, ChangeRecord.PrevValue, Sp.Value"
                     + "			UNION"
-                    + "		select SnapshotId, ObjectTypeID, P.[Name], Sp.ObjectGUID, (CASE WHEN Sp.Value IS NULL or Sp.Value = '' THEN ChangeRecord.PrevValue ELSE Sp.Value END) as [After],"
+                    + "		select Sp.SnapshotId, Sp.ObjectTypeID, P.[Name], Sp.ObjectGUID, (CASE WHEN Sp.Value IS NULL or Sp.Value = '''' THEN ChangeRecord.PrevValue ELSE Sp.Value END) as [After],"
                     + "			ChangeRecord.PrevValue as [Before],"
                     + "			(CASE"
                     + "			WHEN ChangeRecord.PrevValue != Sp.Value or (Sp.Value IS NOT NULL and ChangeRecord.PrevValue IS NULL or Sp.Value IS NULL AND ChangeRecord.PrevValue IS NOT NULL) THEN"
                     + "				(CASE"
-                    + "				WHEN Sp.Value = '' or Sp.Value IS NULL THEN 'Deleted'"
-                    + "				ELSE 'Added/Modified' END) "
-                    + "			WHEN (((Sp.Value IS NULL or SP.Value = '') and (ChangeRecord.PrevValue IS NULL or ChangeRecord.PrevValue = '')) and ChangeRecord.PrevValue = Sp.Value) THEN 'NotChanged' END)"
+                    + "				WHEN Sp.Value = '''' or Sp.Value IS NULL THEN ''Deleted''"
+                    + "				ELSE ''Added/Modified'' END) "
+                    + "			WHEN (((Sp.Value IS NULL or SP.Value = '''') and (ChangeRecord.PrevValue IS NULL or ChangeRecord.PrevValue = '''')) and ChangeRecord.PrevValue = Sp.Value) THEN ''NotChanged'' END)"
                     + "			as Mode "
                     + "			from"
-                    + "		(select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> 'GLOBAL' and SnapshotId =1"
+                    + "		(select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> ''GLOBAL'' and SnapshotId =1"
                     + "		UNION ALL "
-                    + "		select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> 'GLOBAL' and PrevValue != Value) ChangeRecord "
+                    + "		select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> ''GLOBAL'' and PrevValue != Value) ChangeRecord "
                     + "					right join dbo.SRSConfigurationReporting_SnapshotProperties as Sp"
                     + "						on ChangeRecord.ObjectGUID = Sp.ObjectGUID and ChangeRecord.PropertyID = Sp.PropertyID and ChangeRecord.SnapshotId = Sp.SnapshotId"
                     + "					left join dbo.SRSConfigurationReporting_ObjectProperties P"
                     + "					on P.ID = SP.PropertyID "
-                    + "			group by SnapshotId, ObjectTypeID, P.Name, Sp.ObjectGUID, ChangeRecord.PrevValue, Sp.Value"
+                    + "			group by Sp.SnapshotId, Sp.ObjectTypeID, P.Name, Sp.ObjectGUID, ChangeRecord.PrevValue, Sp.Value"
                     + "		UNION"
-                    + "		select SnapshotId, ObjectTypeID, P.[Name], Sp.ObjectGUID, (CASE WHEN Sp.Value IS NULL or Sp.Value = '' THEN ChangeRecord.PrevValue ELSE Sp.Value END) as [After],"
+                    + "		select Sp.SnapshotId, Sp.ObjectTypeID, P.[Name], Sp.ObjectGUID, (CASE WHEN Sp.Value IS NULL or Sp.Value = '''' THEN ChangeRecord.PrevValue ELSE Sp.Value END) as [After],"
                     + "			ChangeRecord.PrevValue as [Before],"
                     + "			(CASE"
                     + "			WHEN ChangeRecord.PrevValue != Sp.Value or (ChangeRecord.Value IS NOT NULL and Sp.Value IS NULL or Sp.Value IS NOT NULL AND ChangeRecord.Value IS NULL) THEN"
                     + "				(CASE"
-                    + "				WHEN Sp.Value = '' or Sp.Value IS NULL THEN 'Deleted'"
-                    + "				ELSE 'Added/Modified' END) "
-                    + "			WHEN (((Sp.Value IS NULL or SP.Value = '') and (ChangeRecord.PrevValue IS NULL or ChangeRecord.PrevValue = '')) and ChangeRecord.PrevValue = Sp.Value) THEN 'NotChanged' END)"
+                    + "				WHEN Sp.Value = '''' or Sp.Value IS NULL THEN ''Deleted''"
+                    + "				ELSE ''Added/Modified'' END) "
+                    + "			WHEN (((Sp.Value IS NULL or SP.Value = '''') and (ChangeRecord.PrevValue IS NULL or ChangeRecord.PrevValue = '''')) and ChangeRecord.PrevValue = Sp.Value) THEN ''NotChanged'' END)"
                     + "			as Mode "
                     + "			from"
-                    + "		(select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> 'GLOBAL' and SnapshotId =1"
+                    + "		(select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> ''GLOBAL'' and SnapshotId =1"
                     + "		UNION ALL "
-                    + "		select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> 'GLOBAL' and PrevValue != Value) ChangeRecord "
+                    + "		select SnapshotId,ObjectTypeId,PropertyId,ObjectGUID,Value,PrevValue from LAG_CTE where ObjectGUID <> ''GLOBAL'' and PrevValue != Value) ChangeRecord "
                     + "			full join dbo.SRSConfigurationReporting_SnapshotProperties as Sp"
                     + "			on ChangeRecord.ObjectGUID = Sp.ObjectGUID and ChangeRecord.PropertyID = Sp.PropertyID and ChangeRecord.SnapshotId = Sp.SnapshotId"
                     + "			left join dbo.SRSConfigurationReporting_ObjectProperties P"
                     + "			on P.ID = SP.PropertyID "
-                    + "			group by SnapshotId, ObjectTypeID, P.Name, Sp.ObjectGUID, ChangeRecord.PrevValue, Sp.Value"
+                    + "			group by Sp.SnapshotId, Sp.ObjectTypeID, P.Name, Sp.ObjectGUID, ChangeRecord.PrevValue, Sp.Value"
                     + "		'); ";
 
             }
@@ -271,7 +273,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
                        + "      DELETE "
                        + "      FROM [dbo].[SRSConfigurationReporting_ObjectACLEntries] "
                        + "      WHERE "
-                       + "        [dbo].[SRSConfigurationReporting_ObjectACLEntries].[SnapshotID] = @ssid"
+                       + "        [dbo].[SRSConfigurationReporting_ObjectACLEntries].[SnapshotID] = @ssid "
                        +"END";
             }
         }
@@ -280,7 +282,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         {
             get
             {
-                return "selectsp.ID " +
+                return "select sp.ID " +
                         "from dbo.SRSConfigurationReporting_SnapshotProperties osp " +
                         "	inner join dbo.SRSConfigurationReporting_SnapshotId sp on " +
                         "		sp.ID = osp.SnapshotID " +
@@ -303,8 +305,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         {
             get
             {
-                return "SELECT" +
-                "osp.ID, " +
+                return "SELECT " +
                 "osp.SnapshotId, " +
                 "osp.ObjectTypeId, " +
                 "ot.Type, " +
@@ -394,7 +395,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
            {
                return @"IF NOT EXISTS (
                             SELECT
-                               Count(op.Name)
+                               op.Name
                             FROM
                                 dbo.SRSConfigurationReporting_SnapshotProperties osp
 	                        INNER JOIN dbo.SRSConfigurationReporting_ObjectProperties op on osp.PropertyId = op.ID
@@ -406,7 +407,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
 		                        AND osp.Value = @value)
                         IF NOT EXISTS (
 		                        SELECT
-                                    Count(op.Name)
+                                    op.Name
                                 FROM
                                     dbo.SRSConfigurationReporting_SnapshotProperties osp
 	                            INNER JOIN dbo.SRSConfigurationReporting_ObjectProperties op on osp.PropertyId = op.ID
@@ -465,7 +466,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
 					                    INNER JOIN dbo.SRSConfigurationReporting_ObjectProperties op ON op.ID = osp.PropertyID
 					                    INNER JOIN dbo.SRSConfigurationReporting_SnapshotId ss on ss.ID = osp.SnapshotID
 	                                WHERE
-		                                ot.[Type] = @ot
+		                                ot.[ID] = @ot
 		                                AND op.[Name] = @prop
 		                                AND osp.[SnapshotID] = @ssid
 		                                AND osp.[ObjectTypeID] = @ot
