@@ -139,6 +139,35 @@ namespace sessioninterfaces.Tests
             Assert.AreEqual("AddProperty " + calls[0].Split(' ')[1], calls[1]);
         }
 
+        // Each operator call sends only its own parameters, also after a session list or a
+        // failed property write; the failure reaches the caller; a bulk removal names its session.
+        [Test]
+        public void OperatorCallsLeaveNoParametersBehind()
+        {
+            DatabaseOperator dbo = DatabaseToolsFactory.GetDatabaseOperator("Recording", "Data Source=nowhere", new TimeoutRegistryReader());
+            RecordingDbFactory.Calls.Clear();
+            dbo.GetAvailableSessions("object");
+            dbo.GetZeroSessionId("object");
+            dbo.GetAvailableSessions("object", 7);
+            dbo.GetZeroSessionId("object");
+            Assert.IsFalse(RecordingDbFactory.Calls[3].Value.ContainsKey("@ProductCode"));
+
+            RecordingDbFactory.FailOn = "AddProperty";
+            try
+            {
+                Assert.Throws<InvalidOperationException>(() => dbo.AddProperty(new ConfRepPropertyValue(DateTime.Today, "user", "mail", "mail", "A", "a@b"), 1));
+            }
+            finally
+            {
+                RecordingDbFactory.FailOn = null;
+            }
+            dbo.GetZeroSessionId("object");
+
+            dbo.BulkRemoveObjects("acl", 7);
+            StringAssert.Contains("sessionID = @sessionID", RecordingDbFactory.Calls[5].Key);
+            Assert.AreEqual(7, RecordingDbFactory.Calls[5].Value["@sessionID"]);
+        }
+
         // Numbers set in the settings are used; a missing or non-numeric one gives the default.
         [Test]
         public void TimeoutsComeFromTheSettingsWithDefaultsForBadValues()

@@ -9,17 +9,22 @@ namespace sessioninterfaces.Tests
     /// <summary>
     /// A data provider, registered in App.config as "Recording", that stands in for the server:
     /// each executed command is recorded with its parameters, and each output parameter gets
-    /// the next number.
+    /// the next number. Like the server, it refuses a parameter given twice, and the command
+    /// named in FailOn.
     /// </summary>
     public class RecordingDbFactory : DbProviderFactory
     {
         public static readonly RecordingDbFactory Instance = new RecordingDbFactory();
         public static readonly List<KeyValuePair<string, Dictionary<string, object>>> Calls = new List<KeyValuePair<string, Dictionary<string, object>>>();
+        public static string FailOn;
         static int lastId;
 
         public override DbConnection CreateConnection() { return new Connection(); }
         public override DbCommand CreateCommand() { return new Command(); }
         public override DbParameter CreateParameter() { return new SqlParameter(); }
+        public override DbDataAdapter CreateDataAdapter() { return new Adapter(); }
+
+        class Adapter : DbDataAdapter { }
 
         class Connection : DbConnection
         {
@@ -51,15 +56,17 @@ namespace sessioninterfaces.Tests
             public override void Cancel() { }
             public override void Prepare() { }
             protected override DbParameter CreateDbParameter() { return new SqlParameter(); }
-            protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { throw new NotSupportedException(); }
+            protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { ExecuteNonQuery(); return new DataTable().CreateDataReader(); }
             public override object ExecuteScalar() { ExecuteNonQuery(); return null; }
 
             public override int ExecuteNonQuery()
             {
                 if (DbConnection.State != ConnectionState.Open) throw new InvalidOperationException("The connection is closed.");
+                if (CommandText == FailOn) throw new InvalidOperationException("The command failed.");
                 Dictionary<string, object> values = new Dictionary<string, object>();
                 foreach (DbParameter p in Parameters)
                 {
+                    if (values.ContainsKey(p.ParameterName)) throw new InvalidOperationException(p.ParameterName + " is given twice.");
                     if (p.Direction == ParameterDirection.Output) p.Value = ++lastId;
                     values[p.ParameterName] = p.Value;
                 }

@@ -1028,7 +1028,8 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 }
                 catch
                 {
-
+                    dbCommand.Parameters.Clear();
+                    throw;
                 }
                 dbCommand.Parameters.Clear();
             }
@@ -1114,6 +1115,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
             DataTable sessionsAvailable = new DataTable();
 
             dataAdapter.Fill(sessionsAvailable);
+            dbCommand.Parameters.Clear();
             System.Collections.Generic.List<IConfRepSession> collectionSessions = new System.Collections.Generic.List<IConfRepSession>();
             if (sessionsAvailable.Columns.Count != 1) return collectionSessions;
 
@@ -1163,6 +1165,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
             DataTable sessionsAvailable = new DataTable();
 
             dataAdapter.Fill(sessionsAvailable);
+            dbCommand.Parameters.Clear();
             System.Collections.Generic.List<IConfRepSession> collectionSessions = new System.Collections.Generic.List<IConfRepSession>();
             if (sessionsAvailable.Columns.Count != 1) return collectionSessions;
 
@@ -2130,7 +2133,14 @@ namespace sessioninterfaces.SRSConfigurationReporting
         {
             try
             {
+                dbCommand.Parameters.Clear();
+                DbParameter param = factory.CreateParameter();
+                param.ParameterName = "@sessionID";
+                param.DbType = System.Data.DbType.Int32;
+                param.Value = sessionID;
+                dbCommand.Parameters.Add(param);
                 ExecuteCommand(sqlBulkRemoveObject(tableName, sessionID.ToString()));
+                dbCommand.Parameters.Clear();
             }
             catch (Exception ex)
             {
@@ -2335,7 +2345,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
 
         private string sqlBulkRemoveObject(string tableName, string sessionID)
         {
-            string strSqlCreateScript = @"Delete {0} where {0}.ObjectId in (Select ObjectId from {0} where {0}.ObjectId = 1);";
+            string strSqlCreateScript = @"Delete {0} where {0}._ObjectId in (Select _ObjectId from {0} where {0}.sessionID = @sessionID);";
             return string.Format(strSqlCreateScript, QuoteTableName(tableName), sessionID);
         }
 

@@ -61,6 +61,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
                     try
                     {
                         sbc.BulkCopyTimeout = _CommandTimeout;
+                        sbc.BatchSize = _BatchSize;
                         
                         if (Tables.GetLength(0) > destinations.GetLength(0))
                         {
@@ -134,7 +135,6 @@ namespace sessioninterfaces.SRSConfigurationReporting
 
                             if (((SqlException)err).Number == 1205)
                             {
-                                deadLockCount++;
                                 Trace.TraceError("Deadlock recorded. n=" + deadLockCount.ToString());
                             }
                             if (((SqlException)err).Number == 1105)
