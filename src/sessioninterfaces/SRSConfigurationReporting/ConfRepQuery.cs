@@ -106,8 +106,6 @@ namespace sessioninterfaces.SRSConfigurationReporting
                     + "	exec('CREATE function [dbo].[fn_SRSConfigurationReporting_SplitNParam] (@DataString varchar(4096), @ArrayDelimiter varchar(9)) "
                     + "	returns @SplittedItems table (Param varchar(512))"
                     + "	begin "
-                    + "    declare "
-                    + "           @Delimiter varchar(9) = '';EllaVan;'' "
                     + "   if CHARINDEX(@ArrayDelimiter, @DataString) = 0 and len(@DataString) > 0"
                     + "   begin"
                     + "       insert into @SplittedItems values (@DataString)"
