@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Microsoft.Win32;
 using NUnit.Framework;
 using sessioninterfaces.SRSConfigurationReporting;
@@ -219,6 +220,14 @@ namespace sessioninterfaces.Tests
             });
         }
 
+        static TSqlFragment ParseWithoutErrors(string script)
+        {
+            IList<ParseError> errors;
+            TSqlFragment tree = new TSql150Parser(true).Parse(new StringReader(script), out errors);
+            Assert.IsEmpty(errors, script);
+            return tree;
+        }
+
         // Each script parses as T-SQL, and so does the text that CreateTables hands to EXEC.
         [Test]
         public void QueriesParseAsTSql()
@@ -227,21 +236,12 @@ namespace sessioninterfaces.Tests
                 ConfRepQuery.GetObjectProperties, ConfRepQuery.AddOrUpdatePropertyValue, ConfRepQuery.AddOrUpdateObject };
             List<string> execTexts = new List<string>();
             foreach (string script in scripts)
-            {
-                IList<Microsoft.SqlServer.TransactSql.ScriptDom.ParseError> errors;
-                Microsoft.SqlServer.TransactSql.ScriptDom.TSqlFragment tree = new Microsoft.SqlServer.TransactSql.ScriptDom.TSql150Parser(true).Parse(new StringReader(script), out errors);
-                Assert.IsEmpty(errors, script);
-                foreach (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlParserToken token in tree.ScriptTokenStream)
-                    if (token.TokenType == Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType.AsciiStringLiteral && token.Text.Length > 200)
+                foreach (TSqlParserToken token in ParseWithoutErrors(script).ScriptTokenStream)
+                    if (token.TokenType == TSqlTokenType.AsciiStringLiteral && token.Text.Length > 200)
                         execTexts.Add(token.Text.Substring(1, token.Text.Length - 2).Replace("''", "'"));
-            }
             Assert.AreEqual(2, execTexts.Count);
             foreach (string text in execTexts)
-            {
-                IList<Microsoft.SqlServer.TransactSql.ScriptDom.ParseError> errors;
-                new Microsoft.SqlServer.TransactSql.ScriptDom.TSql150Parser(true).Parse(new StringReader(text), out errors);
-                Assert.IsEmpty(errors, text);
-            }
+                ParseWithoutErrors(text);
         }
     }
 }
