@@ -12,9 +12,9 @@ internal static class ComputerDiscovery
 {
     public static List<string> FindComputers(string domainName, ComputerCollectionTypes.ComputerType type)
     {
-        string[] strArray = domainName.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
-        string domain = !(strArray.Length > 1) ? IPGlobalProperties.GetIPGlobalProperties().DomainName : strArray[0];
-        string adapterDomain = strArray[strArray.Length - 1];
+        string[] parts = domainName.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
+        string domain = !(parts.Length > 1) ? IPGlobalProperties.GetIPGlobalProperties().DomainName : parts[0];
+        string adapterDomain = parts[parts.Length - 1];
         try
         {
             return GetComputerListFromLDAP(domain, adapterDomain);
@@ -29,7 +29,7 @@ internal static class ComputerDiscovery
     private static List<string> GetComputerListFromLDAP(string containerDomain, string ldapName)
     {
         SearchResult result;
-        List<string> list2;
+        List<string> computerNames;
         using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + (!string.IsNullOrEmpty(containerDomain) ? (containerDomain + "/") : string.Empty) + "RootDSE"))
         {
             if (entry.Properties["configurationNamingContext"].Count < 1)
@@ -38,17 +38,17 @@ internal static class ComputerDiscovery
                 throw new Exception("Failed to retreive domain name from LDAP.");
             }
             string path = entry.Properties["configurationNamingContext"][0] as string;
-            using (DirectoryEntry entry2 = new DirectoryEntry("LDAP://" + path))
+            using (DirectoryEntry configurationEntry = new DirectoryEntry("LDAP://" + path))
             {
-                using (DirectorySearcher searcher = new DirectorySearcher(entry2))
+                using (DirectorySearcher searcher = new DirectorySearcher(configurationEntry))
                 {
                     searcher.Filter = string.Format("(cn={0})", EscapeLdapFilterValue(ldapName));
                     result = searcher.FindOne();
-                    list2 = result == null ? new List<string>() : ListComputerNames(result.Path);
+                    computerNames = result == null ? new List<string>() : ListComputerNames(result.Path);
                 }
             }
         }
-        return list2;
+        return computerNames;
     }
 
     private static string EscapeLdapFilterValue(string value)
@@ -82,18 +82,18 @@ internal static class ComputerDiscovery
 
     public static List<string> EnumerateDomainComputers(string domainName, ComputerCollectionTypes.ComputerType type)
     {
-        string[] strArray = domainName.Split(new char[] { '/' });
+        string[] parts = domainName.Split(new char[] { '/' });
         List<string> list = new List<string>();
         List<string> domainControllersNames = new List<string>();
         Domain currentDomain = null;
-        if (strArray.Length <= 1)
+        if (parts.Length <= 1)
         {
             currentDomain = Domain.GetCurrentDomain();
             domainName = currentDomain.Name + @"/" + domainName;
         }
         else
         {
-            DirectoryContext context = new DirectoryContext(DirectoryContextType.Domain, strArray[0]);
+            DirectoryContext context = new DirectoryContext(DirectoryContextType.Domain, parts[0]);
             currentDomain = Domain.GetDomain(context);
         }
         DirectoryContext controllersContext = new DirectoryContext(DirectoryContextType.Domain, currentDomain.Name);
@@ -115,25 +115,25 @@ internal static class ComputerDiscovery
                 {
                     if (result.Properties.Contains("name") && result.Properties.Contains("cn"))
                     {
-                        ComputerCollectionTypes.ComputerType none;
-                        string str2 = result.Properties["name"][0].ToString();
-                        string str3 = result.Properties["cn"][0].ToString();
-                        if (CheckComputerName(str2))
+                        ComputerCollectionTypes.ComputerType computerType;
+                        string computerName = result.Properties["name"][0].ToString();
+                        string commonName = result.Properties["cn"][0].ToString();
+                        if (CheckComputerName(computerName))
                         {
-                            none = ComputerCollectionTypes.ComputerType.None;
-                            if (CheckIsServerType(str2))
+                            computerType = ComputerCollectionTypes.ComputerType.None;
+                            if (CheckIsServerType(computerName))
                             {
-                                none = domainControllersNames.Contains(str3.ToUpperInvariant()) ? ComputerCollectionTypes.ComputerType.DomainControllers : ComputerCollectionTypes.ComputerType.OrdinaryServers;
+                                computerType = domainControllersNames.Contains(commonName.ToUpperInvariant()) ? ComputerCollectionTypes.ComputerType.DomainControllers : ComputerCollectionTypes.ComputerType.OrdinaryServers;
                             }
                             else
                             {
-                                none = ComputerCollectionTypes.ComputerType.Workstations;
+                                computerType = ComputerCollectionTypes.ComputerType.Workstations;
                             }
-                            if ((type & none) == none)
+                            if ((type & computerType) == computerType)
                             {
-                                if (!list.Contains(str3))
+                                if (!list.Contains(commonName))
                                 {
-                                    list.Add(str3);
+                                    list.Add(commonName);
                                 }
                             }
                         }
@@ -146,31 +146,31 @@ internal static class ComputerDiscovery
 
     private static string ConvertComputerBrowserNameToLDAP(string computerBrowserName, bool useOu)
     {
-        string[] strArray = computerBrowserName.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-        if (strArray.Length < 2)
+        string[] parts = computerBrowserName.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length < 2)
         {
             throw new FormatException();
         }
-        string str = string.Empty;
-        for (int i = strArray.Length - 1; i >= 0; i--)
+        string ldapPath = string.Empty;
+        for (int i = parts.Length - 1; i >= 0; i--)
         {
             if (0 == i)
             {
-                string[] strArray2 = strArray[i].Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
-                for (int j = 0; j < strArray2.Length; j++)
+                string[] domainComponents = parts[i].Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int j = 0; j < domainComponents.Length; j++)
                 {
-                    str = str + "DC=" + strArray2[j] + ((j == (strArray2.Length - 1)) ? string.Empty : ",");
+                    ldapPath = ldapPath + "DC=" + domainComponents[j] + ((j == (domainComponents.Length - 1)) ? string.Empty : ",");
                 }
                 continue;
             }
             if (useOu)
             {
-                str = str + "OU=" + ConvertRDNToLdapFormat(strArray[i]) + ",";
+                ldapPath = ldapPath + "OU=" + ConvertRDNToLdapFormat(parts[i]) + ",";
                 continue;
             }
-            str = str + "CN=" + strArray[i] + ",";
+            ldapPath = ldapPath + "CN=" + parts[i] + ",";
         }
-        return str;
+        return ldapPath;
     }
 
     private static string ConvertRDNToLdapFormat(string rdn)
@@ -185,11 +185,11 @@ internal static class ComputerDiscovery
     private static List<ComputerEntry> GetItemsListFromDomain(string domainName)
     {
         List<ComputerEntry> list = new List<ComputerEntry>();
-        List<string> list2 = new List<string>();
+        List<string> domainControllerNames = new List<string>();
         DirectoryContext context = new DirectoryContext(DirectoryContextType.Domain, domainName);
         foreach (DomainController controller in Domain.GetDomain(context).DomainControllers)
         {
-            list2.Add(controller.Name.Split('.')[0].ToUpperInvariant());
+            domainControllerNames.Add(controller.Name.Split('.')[0].ToUpperInvariant());
         }
         using (DirectoryEntry entry = new DirectoryEntry())
         {
@@ -206,23 +206,23 @@ internal static class ComputerDiscovery
                     {
                         if (result.Properties.Contains("name") && result.Properties.Contains("cn"))
                         {
-                            ComputerCollectionTypes.ComputerType none;
-                            string str3;
-                            string str4;
-                            str3 = result.Properties["name"][0].ToString();
-                            str4 = result.Properties["cn"][0].ToString();
-                            if (CheckComputerName(str3))
+                            ComputerCollectionTypes.ComputerType computerType;
+                            string computerName;
+                            string commonName;
+                            computerName = result.Properties["name"][0].ToString();
+                            commonName = result.Properties["cn"][0].ToString();
+                            if (CheckComputerName(computerName))
                             {
-                                none = ComputerCollectionTypes.ComputerType.None;
-                                if (CheckIsServerType(str3))
+                                computerType = ComputerCollectionTypes.ComputerType.None;
+                                if (CheckIsServerType(computerName))
                                 {
-                                    none = list2.Contains(str4.ToUpperInvariant()) ? ComputerCollectionTypes.ComputerType.DomainControllers : ComputerCollectionTypes.ComputerType.OrdinaryServers;
+                                    computerType = domainControllerNames.Contains(commonName.ToUpperInvariant()) ? ComputerCollectionTypes.ComputerType.DomainControllers : ComputerCollectionTypes.ComputerType.OrdinaryServers;
                                 }
                                 else
                                 {
-                                    none = ComputerCollectionTypes.ComputerType.Workstations;
+                                    computerType = ComputerCollectionTypes.ComputerType.Workstations;
                                 }
-                                list.Add(new ComputerEntry(str4, none));
+                                list.Add(new ComputerEntry(commonName, computerType));
                             }
                         }
                     }
@@ -257,8 +257,8 @@ internal static class ComputerDiscovery
 
     private static bool IsCompatibleWithVLAN(IPAddress ipAddress, SubnetFilter vlan)
     {
-        uint uInt = new ComputerCollectionTypes.IP(ipAddress).UInt;
-        return ((vlan.Mask & uInt) == (vlan.Mask & vlan.NetworkValue));
+        uint addressValue = new ComputerCollectionTypes.IP(ipAddress).UInt;
+        return ((vlan.Mask & addressValue) == (vlan.Mask & vlan.NetworkValue));
     }
 
     internal static List<string> ListComputerNames(string distinguishedName)
@@ -281,8 +281,7 @@ internal static class ComputerDiscovery
                     {
                         if (result.Properties.Contains("cn"))
                         {
-                            string item = result.Properties["cn"][0].ToString();
-                            list.Add(item);
+                            list.Add(result.Properties["cn"][0].ToString());
                         }
                     }
                 }
@@ -297,12 +296,12 @@ internal static class ComputerDiscovery
         public readonly uint Mask;
         public SubnetFilter(string cidrAddress)
         {
-            string[] strArray = cidrAddress.Split(new char[] { '/' });
-            this.NetworkValue = new ComputerCollectionTypes.IP(IPAddress.Parse(strArray[0]).GetAddressBytes()).UInt;
+            string[] parts = cidrAddress.Split(new char[] { '/' });
+            this.NetworkValue = new ComputerCollectionTypes.IP(IPAddress.Parse(parts[0]).GetAddressBytes()).UInt;
             int result = 0;
-            if (strArray.Length > 1)
+            if (parts.Length > 1)
             {
-                int.TryParse(strArray[1], out result);
+                int.TryParse(parts[1], out result);
             }
             result = 0x20 - result;
             this.Mask = uint.MaxValue >> result << result;
@@ -316,21 +315,21 @@ internal static class ComputerDiscovery
         public readonly IPAddress[] Addresses = new IPAddress[0];
         public readonly bool Resolved = true;
 
-        public ComputerEntry(string findedComputerName, ComputerCollectionTypes.ComputerType computerType)
+        public ComputerEntry(string computerName, ComputerCollectionTypes.ComputerType computerType)
         {
-            if (string.IsNullOrEmpty(findedComputerName))
+            if (string.IsNullOrEmpty(computerName))
             {
                 throw new NullReferenceException();
             }
             try
             {
-                this.Addresses = Dns.GetHostAddresses(findedComputerName);
+                this.Addresses = Dns.GetHostAddresses(computerName);
             }
             catch (Exception)
             {
                 this.Resolved = false;
             }
-            this.Name = findedComputerName;
+            this.Name = computerName;
             this.Type = computerType;
         }
     }

@@ -19,7 +19,7 @@ internal sealed partial class NtdsNameResolver : IDisposable
 
     #region Fields
 
-    IntPtr m_OpenLevel = IntPtr.Zero;
+    IntPtr m_Handle = IntPtr.Zero;
 
     #endregion
 
@@ -27,38 +27,36 @@ internal sealed partial class NtdsNameResolver : IDisposable
 
     public NtdsNameResolver(IntPtr openLevel)
     {
-        m_OpenLevel = openLevel;
+        m_Handle = openLevel;
     }
 
     public NtdsNameResolver(string DomainControllerName)
     {
-        NtdsNameResolver.AssertResult(DsBind(null, DomainControllerName, out m_OpenLevel), DomainControllerName);
+        NtdsNameResolver.AssertResult(DsBind(null, DomainControllerName, out m_Handle), DomainControllerName);
     }
 
     public void SetHandle(IntPtr pointer)
     {
         ReleaseHandle();
-        m_OpenLevel = pointer;
+        m_Handle = pointer;
     }
 
     public IntPtr GetHandle()
     {
-        IntPtr pointer = m_OpenLevel;
-        m_OpenLevel = pointer;
-        return pointer;
+        return m_Handle;
     }
 
     public void ReleaseHandle()
     {
-        if (IntPtr.Zero != m_OpenLevel)
+        if (IntPtr.Zero != m_Handle)
         {
-            DsUnBind(ref m_OpenLevel);
+            DsUnBind(ref m_Handle);
         }
         else
         {
             return;
         }
-        m_OpenLevel = IntPtr.Zero;
+        m_Handle = IntPtr.Zero;
     }
 
     public void Dispose()
@@ -77,10 +75,10 @@ internal sealed partial class NtdsNameResolver : IDisposable
     {
         try
         {
-            DsNameFlags flags = m_OpenLevel == IntPtr.Zero
+            DsNameFlags flags = m_Handle == IntPtr.Zero
                                     ? DsNameFlags.DS_NAME_FLAG_SYNTACTICAL_ONLY
                                     : DsNameFlags.DS_NAME_NO_FLAGS;
-            return Crack(m_OpenLevel, name, flags,
+            return Crack(m_Handle, name, flags,
                          DsNameFormat.DS_FQDN_1779_NAME,
                          DsNameFormat.DS_CANONICAL_NAME);
         }
@@ -96,7 +94,7 @@ internal sealed partial class NtdsNameResolver : IDisposable
     {
         try
         {
-            return Crack(m_OpenLevel, name, DsNameFlags.DS_NAME_NO_FLAGS,
+            return Crack(m_Handle, name, DsNameFlags.DS_NAME_NO_FLAGS,
                          DsNameFormat.DS_CANONICAL_NAME,
                          DsNameFormat.DS_FQDN_1779_NAME);
         }
@@ -112,7 +110,7 @@ internal sealed partial class NtdsNameResolver : IDisposable
     {
         try
         {
-            return Crack(m_OpenLevel, name, DsNameFlags.DS_NAME_NO_FLAGS,
+            return Crack(m_Handle, name, DsNameFlags.DS_NAME_NO_FLAGS,
                          DsNameFormat.DS_CANONICAL_NAME,
                          DsNameFormat.DS_NT4_ACCOUNT_NAME);
         }
@@ -142,19 +140,19 @@ internal sealed partial class NtdsNameResolver : IDisposable
         public String Name;
     }
 
-    private static NameResultItem[] GetNameItems(IntPtr openlvl, DsNameFlags flags,
+    private static NameResultItem[] GetNameItems(IntPtr handle, DsNameFlags flags,
                                                  DsNameFormat formatOffered,
                                                  DsNameFormat formatDesired,
                                                  string[] names)
     {
-        IntPtr refDomains;
+        IntPtr nameResult;
 
         UInt32 res = DsCrackNames(
-            openlvl, flags,
+            handle, flags,
             formatOffered,
             formatDesired,
             (uint)(names == null ? 0 : names.Length),
-            names, out refDomains);
+            names, out nameResult);
 
         if (res != 0)
         {
@@ -165,11 +163,9 @@ internal sealed partial class NtdsNameResolver : IDisposable
         {
             DS_NAME_RESULT result = new DS_NAME_RESULT();
 
-            Int32 offset = Marshal.ReadInt32(refDomains);
+            result.cItems = (UInt32)Marshal.ReadInt32(nameResult);
 
-            result.cItems = (UInt32)offset;
-
-            result.rItems = Marshal.ReadIntPtr(refDomains, Marshal.OffsetOf(typeof(DS_NAME_RESULT), "rItems").ToInt32());
+            result.rItems = Marshal.ReadIntPtr(nameResult, Marshal.OffsetOf(typeof(DS_NAME_RESULT), "rItems").ToInt32());
 
             IntPtr pointer = result.rItems;
 
@@ -185,11 +181,11 @@ internal sealed partial class NtdsNameResolver : IDisposable
         }
         finally
         {
-            DsFreeNameResult(refDomains);
+            DsFreeNameResult(nameResult);
         }
     }
 
-    private static string Crack(IntPtr openlvl, string name, DsNameFlags flags,
+    private static string Crack(IntPtr handle, string name, DsNameFlags flags,
                     DsNameFormat formatOffered,
                     DsNameFormat formatDesired)
     {
@@ -197,7 +193,7 @@ internal sealed partial class NtdsNameResolver : IDisposable
 
         string[] names = { name };
 
-        NameResultItem[] res = GetNameItems(openlvl, flags, formatOffered, formatDesired, names);
+        NameResultItem[] res = GetNameItems(handle, flags, formatOffered, formatDesired, names);
         if (res == null) return String.Empty;
 
         return GetCrackedName(res[0]);
@@ -276,8 +272,7 @@ internal sealed partial class NtdsNameResolver : IDisposable
 
     private static string GetResultString(NameErrorCode status)
     {
-        NameErrorCode switch_on = status;
-        switch (switch_on)
+        switch (status)
         {
             case NameErrorCode.DS_NAME_NO_ERROR:
                 return String.Empty;

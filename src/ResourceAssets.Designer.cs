@@ -67,20 +67,20 @@ internal sealed class ResourceAssets
 
     internal static Bitmap Bitmap01()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509051964), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509051964), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static Icon Icon01()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509043955), resourceCulture);
-        return (Icon) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509043955), resourceCulture);
+        return (Icon) obj;
     }
 
     internal static Bitmap Bitmap02()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509043940), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509043940), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static string Text08()
@@ -125,8 +125,8 @@ internal sealed class ResourceAssets
 
     internal static Icon Icon02()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040186), resourceCulture);
-        return (Icon) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040186), resourceCulture);
+        return (Icon) obj;
     }
 
     internal static string Text16()
@@ -146,8 +146,8 @@ internal sealed class ResourceAssets
 
     internal static Bitmap Bitmap03()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040284), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040284), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static string Text19()
@@ -177,8 +177,8 @@ internal sealed class ResourceAssets
 
     internal static Bitmap Bitmap04()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040373), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040373), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static string Text24()
@@ -193,14 +193,14 @@ internal sealed class ResourceAssets
 
     internal static Icon Icon03()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040927), resourceCulture);
-        return (Icon) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040927), resourceCulture);
+        return (Icon) obj;
     }
 
     internal static Bitmap Bitmap05()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040909), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509040909), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static string Text26()
@@ -210,14 +210,14 @@ internal sealed class ResourceAssets
 
     internal static Bitmap Bitmap06()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041019), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041019), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static Bitmap Bitmap07()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041001), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041001), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static string Text27()
@@ -342,8 +342,8 @@ internal sealed class ResourceAssets
 
     internal static Bitmap Bitmap08()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041234), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041234), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static string Text51()
@@ -358,8 +358,8 @@ internal sealed class ResourceAssets
 
     internal static Bitmap Bitmap09()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041254), resourceCulture);
-        return (Bitmap) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041254), resourceCulture);
+        return (Bitmap) obj;
     }
 
     internal static string Text53()
@@ -369,13 +369,13 @@ internal sealed class ResourceAssets
 
     internal static Icon Icon04()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041292), resourceCulture);
-        return (Icon) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041292), resourceCulture);
+        return (Icon) obj;
     }
 
     internal static Icon Icon05()
     {
-        object obj2 = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041342), resourceCulture);
-        return (Icon) obj2;
+        object obj = GetResourceManager().GetObject(EncodedStrings.GetString(-1509041342), resourceCulture);
+        return (Icon) obj;
     }
 }
