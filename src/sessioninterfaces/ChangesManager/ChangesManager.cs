@@ -33,10 +33,10 @@ namespace sessioninterfaces.ChangesManager
             using (GZipStream cs = new GZipStream(outfile, CompressionMode.Compress))
             {
                 byte[] buffer = new byte[4096];
-                int totalRead;
-                while ((totalRead = fs.Read(buffer, 0, buffer.Length)) != 0)
+                int bytesRead;
+                while ((bytesRead = fs.Read(buffer, 0, buffer.Length)) != 0)
                 {
-                    cs.Write(buffer, 0, totalRead);
+                    cs.Write(buffer, 0, bytesRead);
                 }
 
                 cs.Dispose();
@@ -49,10 +49,10 @@ namespace sessioninterfaces.ChangesManager
                 return SaveChanges<T>(changes, filename, string.Empty, false);
         }
 
-        public string SaveChanges<T>(T changes, string dump_name, bool arhive)
+        public string SaveChanges<T>(T changes, string dump_name, bool archive)
         {
             string filename = Path.Combine(pathtodump, dump_name);
-            return SaveChanges<T>(changes, filename, string.Empty, arhive);
+            return SaveChanges<T>(changes, filename, string.Empty, archive);
         }
 
         public string SaveChanges<T>(T changes, string fileName, string CHANGES_EXTENSION, bool archive)
@@ -143,9 +143,7 @@ namespace sessioninterfaces.ChangesManager
 
         
         public string ConstructChangesFileName(DateTime dt, string extension) {
-            string file_name = string.Empty;
-            file_name = AD_Utils.ConstructFileName(dt) + EllaVanProductNames.FileNameDelimeter + extension; 
-            return file_name;
+            return AD_Utils.ConstructFileName(dt) + EllaVanProductNames.FileNameDelimeter + extension;
         }
 
         public static bool IsFileCompressed(string filename)

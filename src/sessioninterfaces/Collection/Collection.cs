@@ -56,10 +56,8 @@ namespace sessioninterfaces.Collection
 
         public void Clear()
         {
-            T old = default(T);
             foreach (T item in collection) {
-                old = item;
-                OnRemoveEvent(new CollectionChangedEventArgs<T>(old));
+                OnRemoveEvent(new CollectionChangedEventArgs<T>(item));
             }
             collection.Clear();
         }

@@ -58,11 +58,9 @@ namespace sessioninterfaces.Collection
 
         public void Clear()
         {
-            T old = default(T);
             foreach (T item in this.Collection)
             {
-                old = item;
-                shadow[old] = State.Removed;
+                shadow[item] = State.Removed;
             }
             this.Collection.Clear();
         }

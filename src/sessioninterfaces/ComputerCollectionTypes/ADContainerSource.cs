@@ -170,13 +170,13 @@ namespace sessioninterfaces.ComputerCollectionTypes
             {
                 while (true)
                 {
-                    bool flag1 = !enumerator.MoveNext();
-                    bool flag2 = !enumerator2.MoveNext();
-                    if (flag1 != flag2)
+                    bool firstEnded = !enumerator.MoveNext();
+                    bool secondEnded = !enumerator2.MoveNext();
+                    if (firstEnded != secondEnded)
                     {
                         break;
                     }
-                    if (flag1)
+                    if (firstEnded)
                     {
                         return true;
                     }
@@ -191,16 +191,15 @@ namespace sessioninterfaces.ComputerCollectionTypes
 
         private static int GetStringHashCode_Enumerable(IEnumerable<string> strings)
         {
-            int num = 0;
+            int hash = 0;
             using (IEnumerator<string> enumerator = strings.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    string current = enumerator.Current;
-                    num ^= StringComparer.OrdinalIgnoreCase.GetHashCode(current);
+                    hash ^= StringComparer.OrdinalIgnoreCase.GetHashCode(enumerator.Current);
                 }
             }
-            return num;
+            return hash;
         }
 
         private static ComputerType GetComputerTypeCore(string name, int flags)
@@ -244,8 +243,7 @@ namespace sessioninterfaces.ComputerCollectionTypes
 
         private static string TrailingForwardSlash(string canonicalName)
         {
-            bool addSlash = ADNameIsCanonicalName(canonicalName);
-            if (!addSlash)
+            if (!ADNameIsCanonicalName(canonicalName))
             {
                 return canonicalName + forwardSlash;
             }
@@ -347,9 +345,9 @@ namespace sessioninterfaces.ComputerCollectionTypes
             {
                 canonicalName = String.Format(CultureInfo.InvariantCulture, Res.CurrentDomainFormat, canonicalName);
             }
-            NtdsNameResolver distinguisedName = new NtdsNameResolver(GetADDomainFromName(canonicalName));
+            NtdsNameResolver resolver = new NtdsNameResolver(GetADDomainFromName(canonicalName));
 
-            return distinguisedName.ToFqdnName(canonicalName);
+            return resolver.ToFqdnName(canonicalName);
         }
 
         internal static string ToCanonicalName(string path)

@@ -53,11 +53,11 @@ namespace sessioninterfaces.Filter
                         val = obj;
                         pass = false;
                         bool check = true;
-                        foreach (System.Collections.Generic.KeyValuePair<FilterCondition, FilterOperand> queue in _queue)
+                        foreach (System.Collections.Generic.KeyValuePair<FilterCondition, FilterOperand> entry in _queue)
                         {
-                            pass = FilterEvaluator<TClass>.Matches(val, queue.Key);
-                            if (pass && queue.Value == FilterOperand.Or) { break; }
-                            else if (queue.Value == FilterOperand.And) { pass = (bool)(pass == true && check == true); check = pass; }
+                            pass = FilterEvaluator<TClass>.Matches(val, entry.Key);
+                            if (pass && entry.Value == FilterOperand.Or) { break; }
+                            else if (entry.Value == FilterOperand.And) { pass = pass == true && check == true; check = pass; }
                         };
                         if (pass) { valResult.Add((TClass)val); };
                     };
