@@ -5,9 +5,9 @@ namespace sessioninterfaces
     /// </summary>
     public class SubscriptionMailParameters : ISubscriptionMailParameters
     {
-        private string managedDomainName;
-        private string subscriptionModeFilePath;
-        private eSessionProvider selectedSessionType;        
+        private string managedObjectName;
+        private string subscriptionFilePath;
+        private eSessionProvider provider;        
         private string productName;
         private string sender;
         private string header;
@@ -17,20 +17,20 @@ namespace sessioninterfaces
 
         public string ManagedObjectName
         {
-            get { return managedDomainName; }
-            set { managedDomainName = value; }
+            get { return managedObjectName; }
+            set { managedObjectName = value; }
         }
 
         public string SubscriptionFilePath
         {
-            get { return subscriptionModeFilePath; }
-            set { subscriptionModeFilePath = value; }
+            get { return subscriptionFilePath; }
+            set { subscriptionFilePath = value; }
         }
 
         public eSessionProvider Provider
         {
-            get { return selectedSessionType; }
-            set { selectedSessionType = value; }
+            get { return provider; }
+            set { provider = value; }
         }
 
         public string ProductName

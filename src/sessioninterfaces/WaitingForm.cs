@@ -101,7 +101,7 @@ namespace sessioninterfaces
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Change Reporter|Session Viewer";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnClosingForm);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.OnForm_Closing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.OnForm_Closed);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(delegate(object sender, KeyEventArgs args) 
             { 
                 if (args.Alt && 
@@ -113,7 +113,7 @@ namespace sessioninterfaces
             this.PerformLayout();
 
         }
-        private void OnForm_Closing(object sender, FormClosedEventArgs e)
+        private void OnForm_Closed(object sender, FormClosedEventArgs e)
         {
             this.progressAnimatorNotification.Stop();
         }

@@ -137,7 +137,7 @@ namespace sessioninterfaces.Controls
 			this.cbCredRequired.TabIndex = 13;
 			this.cbCredRequired.Text = "SMTP server requires auth";
 			this.cbCredRequired.UseVisualStyleBackColor = true;
-			this.cbCredRequired.CheckedChanged += new System.EventHandler(this.cbTemplateRequired_CheckedChanged);
+			this.cbCredRequired.CheckedChanged += new System.EventHandler(this.cbCredRequired_CheckedChanged);
 			// 
 			// lbl
 			// 
@@ -212,7 +212,7 @@ namespace sessioninterfaces.Controls
 			}
 		}
 
-		private void cbTemplateRequired_CheckedChanged(object sender, EventArgs e)
+		private void cbCredRequired_CheckedChanged(object sender, EventArgs e)
 		{
 			panel1.Enabled = cbCredRequired.Checked;
 		}

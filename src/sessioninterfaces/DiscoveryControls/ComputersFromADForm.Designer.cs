@@ -117,7 +117,6 @@ namespace sessioninterfaces.DiscoveryControls
 
         private void ShowError(string message)
         {
-            DialogResult dr =
             MessageBox.Show(message, Resources.FormCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
         }

@@ -72,8 +72,7 @@ namespace sessioninterfaces.DiscoveryControls {
 		
 		private void ResizeColumn() {
 			ColumnHeader column = this.listView.Columns[0];
-			Rectangle clientRectangle = this.listView.ClientRectangle;
-			column.Width = (clientRectangle.Width - 16);
+			column.Width = (this.listView.ClientRectangle.Width - 16);
 		}
 		
 		protected override void Dispose(bool disposing) {

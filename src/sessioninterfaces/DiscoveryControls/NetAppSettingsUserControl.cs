@@ -14,7 +14,7 @@ namespace sessioninterfaces.DiscoveryControls
                                              ISharedObjectSourceUserControl
     {
         string m_ErrorMessageCaption = ResourceAssets.Text24();
-        INetAppVerifier snva;
+        INetAppVerifier m_verifier;
         Thread m_thread;
 
         public string ErrorMessageCaption
@@ -85,9 +85,9 @@ namespace sessioninterfaces.DiscoveryControls
         /// </summary>
         public void Initialize(
             NetAppFileServerSource src,
-            INetAppVerifier inav)
+            INetAppVerifier verifier)
         {
-            snva = inav;
+            m_verifier = verifier;
             Initialize(src);
         }
 
@@ -469,11 +469,11 @@ namespace sessioninterfaces.DiscoveryControls
             {
                 try
                 {
-                    result = snva.VerifyNetApp(m_Source);
+                    result = m_verifier.VerifyNetApp(m_Source);
                 }
-                catch (Exception m)
+                catch (Exception ex)
                 {
-                    exception = m;
+                    exception = ex;
                 }
             });
             t.Start();
@@ -577,7 +577,7 @@ namespace sessioninterfaces.DiscoveryControls
             }
         }
 
-        void EnableComponents(bool flag)
+        void EnableComponents(bool enabled)
         {
             foreach (Control c in Controls)
             {
@@ -585,7 +585,7 @@ namespace sessioninterfaces.DiscoveryControls
                     c.Name != "m_lblSharePath" &&
                     c.Name != "m_dgv_VerificationMessages" &&
                     c.Name != "progressIndicator1")
-                    c.Enabled = flag;
+                    c.Enabled = enabled;
             }
         }
 

@@ -124,11 +124,11 @@ namespace sessioninterfaces.DiscoveryControls
         {
             string strDomain = IPGlobalProperties.GetIPGlobalProperties().DomainName;
             var rootNode = new TreeNode("Domain(" + strDomain + ")");
-            AddSubnetNodes(strDomain, rootNode);
+            AddSiteNodes(strDomain, rootNode);
             m_TreeViewSites.Nodes.Add(rootNode);
         }
 
-        private void AddSubnetNodes(string strDomain, TreeNode parentNode)
+        private void AddSiteNodes(string strDomain, TreeNode parentNode)
         {
             try
             {
@@ -175,9 +175,9 @@ namespace sessioninterfaces.DiscoveryControls
                     }
                 }
             }
-            catch (Exception m)
+            catch (Exception ex)
             {
-                Trace.TraceError("Error retrieving sites from Domain: " + m);
+                Trace.TraceError("Error retrieving sites from Domain: " + ex);
             }
         }
 
@@ -197,16 +197,16 @@ namespace sessioninterfaces.DiscoveryControls
 
         private bool IsValidSelectionMade()
         {
-            bool flag = false;
+            bool isValid = false;
             if (m_TreeViewSites.SelectedNode != null && m_TreeViewSites.SelectedNode.ImageIndex == 1)
             {
-                flag = true;
+                isValid = true;
             }
             else
             {
                 MessageBox.Show("Please select the site to be discovered:", DiscoveryRes.MessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            return flag;
+            return isValid;
         }
     }
 }
