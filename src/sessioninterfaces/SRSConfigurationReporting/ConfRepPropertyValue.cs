@@ -55,13 +55,9 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// </summary>
         public ConfRepPropertyValue(DateTime dtSession, string sObjectType, string sObjectOriginalPropertyName, string sObjectProperty, string sObjectGUID, string sValue)
         {
-            var Session = new ConfRepSession(dtSession);
-            var ObjectType = new ConfRepObjectType(sObjectType);
-            var ObjectProperty = new ConfRepObjectProperty(sObjectOriginalPropertyName, sObjectProperty);
-
-            m_adSession = Session;
-            m_adObjectType = ObjectType;
-            m_adObjectProperty = ObjectProperty;
+            m_adSession = new ConfRepSession(dtSession);
+            m_adObjectType = new ConfRepObjectType(sObjectType);
+            m_adObjectProperty = new ConfRepObjectProperty(sObjectOriginalPropertyName, sObjectProperty);
             m_sObjectGUID = sObjectGUID;
             m_sValue = sValue;
         }
@@ -71,13 +67,9 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// </summary>
         public ConfRepPropertyValue(DateTime dtSession, string sObjectType, string sObjectOriginalPropertyName, string sObjectProperty, string sObjectGUID, string sValue, string sBeforeValue)
         {
-            var Session = new ConfRepSession(dtSession);
-            var ObjectType = new ConfRepObjectType(sObjectType);
-            var ObjectProperty = new ConfRepObjectProperty(sObjectOriginalPropertyName, sObjectProperty);
-
-            m_adSession = Session;
-            m_adObjectType = ObjectType;
-            m_adObjectProperty = ObjectProperty;
+            m_adSession = new ConfRepSession(dtSession);
+            m_adObjectType = new ConfRepObjectType(sObjectType);
+            m_adObjectProperty = new ConfRepObjectProperty(sObjectOriginalPropertyName, sObjectProperty);
             m_sObjectGUID = sObjectGUID;
             m_sValue = sValue;
             m_sBeforeValue = sBeforeValue;

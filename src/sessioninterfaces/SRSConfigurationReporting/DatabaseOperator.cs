@@ -42,7 +42,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
 
         readonly string spAddZeroSession = "AddZeroSession";
 
-        readonly string spAddUpdateProeperty = "AddUpdateProperty";
+        readonly string spAddUpdateProperty = "AddUpdateProperty";
 
         readonly string spAddProperty = "AddProperty";
 
@@ -193,7 +193,6 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// <param name="sManagedObject">Managed object name</param>
         public void AddSession(IConfRepSession Session, bool bIfZeroSession, string sManagedObject)
         {
-            DateTime tmpSessionDate;
             OpenConnection();
             if (bIfZeroSession)
                 dbCommand.CommandText = spAddZeroSession;
@@ -212,8 +211,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
             param.ParameterName = "@SessionDate";
             param.DbType = System.Data.DbType.DateTime;
             param.Direction = System.Data.ParameterDirection.Input;
-            tmpSessionDate = (DateTime)Session.SessionDate;
-            param.Value = tmpSessionDate.ToString();
+            param.Value = Session.SessionDate.ToString();
 
             dbCommand.Parameters.Add(param);
             dbCommand.ExecuteNonQuery();
@@ -249,8 +247,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 param.ParameterName = "@SessionDate";
                 param.DbType = System.Data.DbType.DateTime;
                 param.Direction = System.Data.ParameterDirection.Input;
-                DateTime tmpSessionDate = (DateTime)Session.SessionDate;
-                param.Value = tmpSessionDate.ToString();
+                param.Value = Session.SessionDate.ToString();
                 dbCommand.Parameters.Add(param);
 
                 param = factory.CreateParameter();
@@ -305,8 +302,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 param.ParameterName = "@SessionDate";
                 param.DbType = System.Data.DbType.DateTime;
                 param.Direction = System.Data.ParameterDirection.Input;
-                DateTime tmpSessionDate = (DateTime)Session.SessionDate;
-                param.Value = tmpSessionDate.ToString();
+                param.Value = Session.SessionDate.ToString();
                 dbCommand.Parameters.Add(param);
 
                 param = factory.CreateParameter();
@@ -926,7 +922,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
             try
             {
                 OpenConnection();
-                dbCommand.CommandText = spAddUpdateProeperty;
+                dbCommand.CommandText = spAddUpdateProperty;
                 dbCommand.CommandType = System.Data.CommandType.StoredProcedure;
 
                 DbParameter param = factory.CreateParameter();
@@ -985,8 +981,8 @@ namespace sessioninterfaces.SRSConfigurationReporting
         /// FUnction add new property to data base
         /// </summary>
         /// <param name="newObject">New property object</param>
-        /// <param name="guid">Object guid from data base</param>
-        public void AddProperty(IConfRepPropertyValue newObject, int guid)
+        /// <param name="objectId">Object id from data base</param>
+        public void AddProperty(IConfRepPropertyValue newObject, int objectId)
         {
             try
             {
@@ -998,7 +994,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 param.ParameterName = "@ObjectId";
                 param.DbType = System.Data.DbType.Int32;
                 param.Direction = System.Data.ParameterDirection.Input;
-                param.Value = guid.ToString();
+                param.Value = objectId.ToString();
                 dbCommand.Parameters.Add(param);
 
                 param = factory.CreateParameter();
@@ -1059,7 +1055,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 param.ParameterName = "@ObjectGUID";
                 param.DbType = System.Data.DbType.String;
                 param.Direction = System.Data.ParameterDirection.Input;
-                param.Value = (object)newObject.ObjectGUID ?? string.Empty;
+                param.Value = newObject.ObjectGUID ?? string.Empty;
                 dbCommand.Parameters.Add(param);
 
                 param = factory.CreateParameter();
@@ -1073,14 +1069,14 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 param.ParameterName = "@FieldName";
                 param.DbType = System.Data.DbType.String;
                 param.Direction = System.Data.ParameterDirection.Input;
-                param.Value = (object)sFieldName ?? string.Empty;
+                param.Value = sFieldName ?? string.Empty;
                 dbCommand.Parameters.Add(param);
 
                 param = factory.CreateParameter();
                 param.ParameterName = "@FieldValue";
                 param.DbType = System.Data.DbType.String;
                 param.Direction = System.Data.ParameterDirection.Input;
-                param.Value = (object)newObject.Value ?? string.Empty;
+                param.Value = newObject.Value ?? string.Empty;
                 dbCommand.Parameters.Add(param);
 
                 dbCommand.ExecuteNonQuery();
@@ -2260,7 +2256,7 @@ namespace sessioninterfaces.SRSConfigurationReporting
         public DataTable ReadConfSecurityTempBaseACL(string tableName, string sessionID)
         {
             DbDataAdapter dataAdapter = null;
-            DataTable objectComputerNames ;
+            DataTable baseAclRows ;
             try
             {
                 dataAdapter = factory.CreateDataAdapter();
@@ -2276,10 +2272,10 @@ namespace sessioninterfaces.SRSConfigurationReporting
                 dbCommand.Parameters.Add(param);
 
                 dataAdapter.SelectCommand = dbCommand;
-                objectComputerNames = new DataTable();
-                dataAdapter.Fill(objectComputerNames);
+                baseAclRows = new DataTable();
+                dataAdapter.Fill(baseAclRows);
                 dbCommand.Parameters.Clear();
-                return objectComputerNames;
+                return baseAclRows;
             }
             catch (Exception ex)
             {
@@ -2345,8 +2341,8 @@ namespace sessioninterfaces.SRSConfigurationReporting
 
         private string sqlBulkRemoveObject(string tableName, string sessionID)
         {
-            string strSqlCreateScript = @"Delete {0} where {0}._ObjectId in (Select _ObjectId from {0} where {0}.sessionID = @sessionID);";
-            return string.Format(strSqlCreateScript, QuoteTableName(tableName), sessionID);
+            string strSqlDeleteScript = @"Delete {0} where {0}._ObjectId in (Select _ObjectId from {0} where {0}.sessionID = @sessionID);";
+            return string.Format(strSqlDeleteScript, QuoteTableName(tableName), sessionID);
         }
 
         private string sqlCreateTableRemoveObject(string tableName)
