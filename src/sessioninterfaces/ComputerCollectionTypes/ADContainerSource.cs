@@ -165,13 +165,13 @@ namespace sessioninterfaces.ComputerCollectionTypes
             {
                 return true;
             }
-            using (IEnumerator<string> enumerator = first.GetEnumerator())
-            using (IEnumerator<string> enumerator2 = second.GetEnumerator())
+            using (IEnumerator<string> firstEnumerator = first.GetEnumerator())
+            using (IEnumerator<string> secondEnumerator = second.GetEnumerator())
             {
                 while (true)
                 {
-                    bool firstEnded = !enumerator.MoveNext();
-                    bool secondEnded = !enumerator2.MoveNext();
+                    bool firstEnded = !firstEnumerator.MoveNext();
+                    bool secondEnded = !secondEnumerator.MoveNext();
                     if (firstEnded != secondEnded)
                     {
                         break;
@@ -180,7 +180,7 @@ namespace sessioninterfaces.ComputerCollectionTypes
                     {
                         return true;
                     }
-                    if (!String.Equals(enumerator.Current, enumerator2.Current, comparisonType))
+                    if (!String.Equals(firstEnumerator.Current, secondEnumerator.Current, comparisonType))
                     {
                         break;
                     }
